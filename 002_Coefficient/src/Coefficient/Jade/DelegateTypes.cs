@@ -1,0 +1,9 @@
+namespace Coefficient.Jade {
+  // #################################################################
+
+  public delegate void CodeBlock();
+
+  // #################################################################
+  
+  public delegate void TryCatchHandler();
+}

@@ -1,0 +1,33 @@
+using System.IO;
+
+#region Stream Extensions
+
+public static class StreamExtensions {
+
+    public static void ToStream( this Stream input, Stream output, int bufferSize, int length ) {
+        byte[] bytes = new byte[bufferSize];
+        int numBytesToRead = bufferSize;
+        int numBytesRead = -1;
+        while ( length > 0 && ( numBytesRead = input.Read( bytes, 0, bufferSize ) ) > 0 ) {
+
+            numBytesToRead = numBytesRead;
+            if ( length < numBytesToRead ) {
+                numBytesToRead = length;
+            }
+            output.Write( bytes, 0, numBytesToRead );
+            length -= numBytesToRead;
+        }
+    }
+
+    /// <summary>
+    /// Copy this instance's contents to the another target stream.
+    /// </summary>
+    /// <param name="input">The current stream instance.</param>
+    /// <param name="output">The target stream to copy to.</param>
+    public static void ToStream( this Stream input, Stream output ) {
+        ToStream( input, output, 32768, (int)input.Length );
+    }
+
+}
+
+#endregion

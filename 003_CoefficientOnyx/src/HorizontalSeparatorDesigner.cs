@@ -1,0 +1,17 @@
+using System.Windows.Forms.Design;
+namespace Coefficient.Onyx
+{
+    public class HorizontalSeparatorDesigner : ControlDesigner
+    {
+        /// <summary>
+        /// The designer allows only horizontal resizing and moving, so the height stays fixed.
+        /// </summary>
+        public override SelectionRules SelectionRules
+        {
+            get
+            {
+                return SelectionRules.LeftSizeable | SelectionRules.RightSizeable | SelectionRules.Moveable;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms.Design;
+namespace Coefficient.Onyx
+{
+    public class VerticalSeparatorDesigner : ControlDesigner
+    {
+        public override SelectionRules SelectionRules
+        {
+            get
+            {
+                // The designer allows only vertical resizing and moving, so the width stays fixed.
+                return SelectionRules.TopSizeable | SelectionRules.BottomSizeable | SelectionRules.Moveable;
+            }
+        }
+    }
+}
