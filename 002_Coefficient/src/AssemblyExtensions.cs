@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Xml;
+using Coefficient.Jade;
 
 
 #region Assembly Extensions

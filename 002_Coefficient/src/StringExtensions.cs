@@ -70,6 +70,17 @@ public static class StringExtensions {
     }
 
     /// <summary>
+    /// The text that ToColor reads back as the same colour: the colour's name when preferName is
+    /// set and it has one, else "red,green,blue,alpha".
+    /// </summary>
+    public static string ToDelimitedString(this System.Drawing.Color color, bool preferName) {
+        if (preferName && color.IsNamedColor) {
+            return color.Name;
+        }
+        return color.R + "," + color.G + "," + color.B + "," + color.A;
+    }
+
+    /// <summary>
     /// Accepts an optional leading '#' and one to five hex digits.
     /// </summary>
     public static bool IsHexColor(this string color) {
@@ -945,6 +956,14 @@ public static class StringExtensions {
 
     public static bool Available(this object obj) {
         return obj != null;
+    }
+
+    /// <summary>
+    /// The Tag of a control, menu item or any other object with a Tag property; null otherwise.
+    /// </summary>
+    public static object GetTag(this object obj) {
+        var tag = obj.GetType().GetProperty("Tag");
+        return tag == null ? null : tag.GetValue(obj, null);
     }
 
     public static bool Unavailable(this string text) {

@@ -30,6 +30,11 @@ namespace Coefficient.Jade
          }
       }
 
+      /// <summary>
+      /// What a row returns for a named column that its line does not reach.
+      /// </summary>
+      public MissingFieldAction MissingFieldAction { get; set; }
+
       private void ParseFile(string fileName)
       {
          memberRows.Clear();
@@ -78,7 +83,7 @@ namespace Coefficient.Jade
                      // End of row.
                      row.Add(cell.ToString());
                      cell = new StringBuilder(16);
-                     memberRows.Add(new CsvRow(row, this));
+                     AddRow(row);
                      row = new List<string>();
                   }
                   else
@@ -92,7 +97,26 @@ namespace Coefficient.Jade
                   cell.Append(c);
                }
             }
+
+            // The last line needs no line break.
+            if (cell.Length > 0 || row.Count > 0)
+            {
+               row.Add(cell.ToString());
+               AddRow(row);
+            }
          }
+      }
+
+      private void AddRow(List<string> row)
+      {
+         // The first line is the header: it names the columns.
+         if (memberRows.Count == 0)
+         {
+            for (int i = 0; i < row.Count; i++)
+               memberColumns[row[i]] = i;
+         }
+
+         memberRows.Add(new CsvRow(row, this));
       }
    }
 }

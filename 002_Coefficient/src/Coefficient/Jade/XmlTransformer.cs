@@ -387,8 +387,8 @@ namespace Coefficient.Jade
         public static XmlElement AddElement(XmlElement element, string name, Color color)
         {
             var insert = element.OwnerDocument.CreateElement(name);
-            // Stored without alpha, because of the false argument. The matching reader is
-            // ReadElementColor.
+            // Stored as red,green,blue,alpha numbers, because of the false argument. The matching
+            // reader is ReadElementColor.
             XmlText text = element.OwnerDocument.CreateTextNode(color.ToDelimitedString(false));
             insert.AppendChild(text);
             element.AppendChild(insert);

@@ -1,0 +1,41 @@
+using System.Security.Cryptography;
+using System.Text;
+using Xunit;
+
+namespace TrayScript.Tests.Coefficient
+{
+    public class CryptographyTests
+    {
+        [Fact]
+        public void StringsEncryptAndDecryptWithThePassword()
+        {
+            string secret = "tray script secret".EncryptAsUTF8String("pass");
+            Assert.NotEqual("tray script secret", secret);
+            Assert.Equal("tray script secret", secret.DecryptAsUTF8String("pass"));
+            Assert.ThrowsAny<CryptographicException>(() => secret.DecryptAsUTF8String("wrong"));
+        }
+
+        [Theory]
+        [InlineData(SymmetricAlgorithmType.Rijndael)]
+        [InlineData(SymmetricAlgorithmType.DES)]
+        [InlineData(SymmetricAlgorithmType.RC2)]
+        public void BytesRoundTripThroughEachAlgorithm(SymmetricAlgorithmType algorithm)
+        {
+            byte[] data = Encoding.ASCII.GetBytes("0123456789abcdef0123");
+            byte[] encrypted = data.SymmetricEncryptBytes(algorithm, "pass");
+            Assert.NotEqual(data, encrypted);
+            Assert.Equal(data, encrypted.SymmetricDecryptBytes(algorithm, "pass"));
+        }
+
+        [Fact]
+        public void HashesMatchTheKnownDigests()
+        {
+            // Each byte is written in hex without a leading zero.
+            byte[] abc = Encoding.ASCII.GetBytes("abc");
+            Assert.Equal("90150983CD24FB0D6963F7D28E17F72", abc.MD5Hash());
+            Assert.Equal("A9993E36476816ABA3E25717850C26C9CD0D89D", abc.SHA1Hash());
+            Assert.Equal("abc".SHA1Hash(), "abc".MD5Hash());
+            Assert.NotEqual("abc".SHA1Hash(), "abd".SHA1Hash());
+        }
+    }
+}
