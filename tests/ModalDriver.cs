@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace TrayScript.Tests
+{
+    /// <summary>
+    /// Answers a modal window from the test itself: a timer on the UI thread waits until a form of
+    /// the given type is shown, then hands it to the answer once.
+    /// </summary>
+    public static class ModalDriver
+    {
+        public static void WhenShown(string typeName, Action<Form> answer)
+        {
+            WhenShown<Form>(answer, typeName);
+        }
+
+        public static void WhenShown<TForm>(Action<TForm> answer, string typeName = null) where TForm : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            DateTime giveUp = DateTime.Now.AddSeconds(20);
+            timer.Tick += delegate
+            {
+                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && (typeName == null || f.GetType().Name == typeName));
+                if (form == null && DateTime.Now < giveUp)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                if (form != null)
+                    answer(form);
+            };
+            timer.Start();
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+    }
+}
