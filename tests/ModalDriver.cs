@@ -32,6 +32,14 @@ namespace TrayScript.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// The text of a message box as this Mono's MessageBox form holds it.
+        /// </summary>
+        public static string MessageText(Form messageBox)
+        {
+            return (string)messageBox.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(messageBox);
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).First();

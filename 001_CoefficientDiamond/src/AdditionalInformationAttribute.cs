@@ -133,7 +133,8 @@ namespace Coefficient.Diamond
         SystemText,
         Red,
         Blue,
-        Green
+        Green,
+        Gray
     }
 
     /// <summary>
@@ -146,6 +147,10 @@ namespace Coefficient.Diamond
         /// Below is first, so it is both the enum's zero value and the constructor default.
         /// </summary>
         Below,
-        Right
+        Right,
+        /// <summary>
+        /// Between the label and the editor, on a line of its own.
+        /// </summary>
+        AfterLabel
     }
 }

@@ -578,9 +578,9 @@ namespace Coefficient.Diamond
         }
 
         public EditorDialogObjectEditorAttribute(
-            int overrideControlWidth = 0, 
-            int overrideControlHeight = 0, 
-            ObjectEditorDisplayOptions objectEditorDisplayOptions = ObjectEditorDisplayOptions.Properties, 
+            int overrideControlWidth, 
+            int overrideControlHeight, 
+            ObjectEditorDisplayOptions objectEditorDisplayOptions, 
             int objectEditorEdgePadding = 8,
             int objectEditorControlSpacing = 6)
         {

@@ -1411,6 +1411,7 @@ namespace Coefficient.Diamond
 					DisplayName = p.Name,
 					SortOrder = attribute.SortOrder,
 					Width = attribute.Width,
+					SortDataType = attribute.SortDataType,
 				};
 
 				column.Formatter = helper.GetFirstAttribute<ColumnFormatterAttribute>();
@@ -1453,6 +1454,7 @@ namespace Coefficient.Diamond
 					Field = f,
 					SortOrder = attribute.SortOrder,
 					Width = attribute.Width,
+					SortDataType = attribute.SortDataType,
 					DisplayName = f.Name
 				};
 
