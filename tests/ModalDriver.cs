@@ -10,12 +10,15 @@ namespace TrayScript.Tests
     /// </summary>
     public static class ModalDriver
     {
-        public static void WhenShown(string typeName, Action<Form> answer)
+        public static IDisposable WhenShown(string typeName, Action<Form> answer)
         {
-            WhenShown<Form>(answer, typeName);
+            return WhenShown<Form>(answer, typeName);
         }
 
-        public static void WhenShown<TForm>(Action<TForm> answer, string typeName = null) where TForm : Form
+        /// <summary>
+        /// Disposing the result stops the wait, so a form that never showed is not answered later.
+        /// </summary>
+        public static IDisposable WhenShown<TForm>(Action<TForm> answer, string typeName = null) where TForm : Form
         {
             var timer = new Timer { Interval = 50 };
             DateTime giveUp = DateTime.Now.AddSeconds(20);
@@ -30,6 +33,7 @@ namespace TrayScript.Tests
                     answer(form);
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>
