@@ -13,18 +13,18 @@ namespace Coefficient.Onyx
     public class ColumnHeaderDetailsCollection : System.Collections.CollectionBase
     {
         #region Constructors
-        public ColumnHeaderDetailsCollection(ListViewEx parent)
+        public ColumnHeaderDetailsCollection(ListView parent)
         {
             memberParent = parent;
         }
         #endregion
 
         #region Properties
-        ListViewEx memberParent;
+        ListView memberParent;
         /// <summary>
-        /// Gets the ListViewEx control that contains this ColumnHeaderDetailsCollection
+        /// Gets the ListView control that contains this ColumnHeaderDetailsCollection
         /// </summary>
-        public ListViewEx Parent
+        public ListView Parent
         {
             get
             {

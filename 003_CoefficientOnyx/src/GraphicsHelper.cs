@@ -262,7 +262,7 @@ namespace Coefficient.Onyx
                 }
             }
             bitmap.UnlockBits(bitmapData);
-            return Coefficient.Jade.RectangleExtensions.NormalizeRectangleFromPoints(min, max);
+            return RectangleExtensions.NormalizeRectangleFromPoints(min, max);
 
         }
         /// <summary>

@@ -336,8 +336,8 @@ namespace Coefficient.Onyx
 
                     if (AutoHandleInvalidItems)
                     {
-                        if (mesg == CheckFileResult.ExistsReadOnly ||
-                            mesg == CheckFileResult.Exists)
+                        if (mesg == CheckFileResult.ReadOnly ||
+                            mesg == CheckFileResult.OK)
                         {
                             // Opening a valid file moves it to the top of the list before the open
                             // event is raised.

@@ -25,7 +25,7 @@ namespace Coefficient.Onyx.Controls
             this.SuspendLayout();
 
             log.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            log.BackColor = Color.White; log.BorderStyle = BorderStyle.None;
+            log.BackColor = Color.White; log.BorderStyle = System.Windows.Forms.BorderStyle.None;
             log.DetectUrls = false;
             log.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             log.HideSelection = false;
