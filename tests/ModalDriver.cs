@@ -44,6 +44,33 @@ namespace TrayScript.Tests
             return (string)messageBox.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(messageBox);
         }
 
+        /// <summary>
+        /// Clicks the message box button that gives the result.
+        /// </summary>
+        public static void Answer(Form messageBox, DialogResult result)
+        {
+            messageBox.Controls.OfType<Button>().First(button => button.DialogResult == result).PerformClick();
+        }
+
+        /// <summary>
+        /// Calls a control's protected event method, as Windows Forms does for user input.
+        /// </summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
+        /// Shows a form without waiting for it and lets it load and paint.
+        /// </summary>
+        public static T Shown<T>(T form) where T : Form
+        {
+            form.StartPosition = FormStartPosition.Manual;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).First();
