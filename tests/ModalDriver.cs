@@ -45,11 +45,11 @@ namespace TrayScript.Tests
         }
 
         /// <summary>
-        /// Clicks the message box button that gives the result.
+        /// Ends a message box with the result, as its button does.
         /// </summary>
         public static void Answer(Form messageBox, DialogResult result)
         {
-            messageBox.Controls.OfType<Button>().First(button => button.DialogResult == result).PerformClick();
+            messageBox.DialogResult = result;
         }
 
         /// <summary>

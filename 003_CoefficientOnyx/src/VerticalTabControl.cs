@@ -98,6 +98,8 @@ namespace Coefficient.Onyx
             this.PageIndex = memberPages.IndexOf(page);
             if (page != null && this.PageIndex > -1)
             {
+                // A page shown for the first time needs its controls' handles before they take focus.
+                page.CreateControl();
                 page.SelectFirstControl();
             }
         }

@@ -434,11 +434,12 @@ namespace Coefficient.Onyx
 					int elementMargin = 3;
 
 					// Clip out dotted areas on top left
-					using (Region disposableRegion = new Region())
+					// The region starts as the client area; libgdiplus cannot exclude a path from an
+					// infinite region.
+					using (Region disposableRegion = new Region(ClientRectangle))
 					{
 						// The excluded pixels at the top-left and the lip polygon below stay
 						// unpainted. This gives the strip a rounded top corner and a slanted lip.
-						disposableRegion.MakeInfinite();
 						disposableRegion.Exclude(new Rectangle(1, 0, 4, 1));
 						disposableRegion.Exclude(new Rectangle(1, 0, 1, 4));
 						disposableRegion.Exclude(new Rectangle(1, 0, 2, 2));
