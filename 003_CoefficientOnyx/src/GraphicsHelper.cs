@@ -121,7 +121,7 @@ namespace Coefficient.Onyx
             Rectangle bounds = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             BitmapData bitmapData = bitmap.LockBits(bounds, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             int i = 0;
-            int scan0 = bitmapData.Scan0.ToInt32();
+            byte* scan0 = (byte*)bitmapData.Scan0;
             for (i = 0; i < bitmapData.Height; i++)
             {
                 uint* l = (uint*)(scan0 + (i * bitmapData.Stride));
@@ -193,7 +193,7 @@ namespace Coefficient.Onyx
             Rectangle bounds = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             BitmapData bitmapData = bitmap.LockBits(bounds, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             int i = 0;
-            int scan0 = bitmapData.Scan0.ToInt32();
+            byte* scan0 = (byte*)bitmapData.Scan0;
 
             uint* l;
 
@@ -233,7 +233,7 @@ namespace Coefficient.Onyx
             Rectangle bounds = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             BitmapData bitmapData = bitmap.LockBits(bounds, ImageLockMode.ReadWrite, PixelFormat.Format32bppPArgb);
             int i = 0;
-            int scan0 = bitmapData.Scan0.ToInt32();
+            byte* scan0 = (byte*)bitmapData.Scan0;
 
             uint* l;
 

@@ -1,0 +1,120 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Coefficient.Onyx;
+using Xunit;
+
+namespace TrayScript.Tests.Onyx
+{
+    public class Sample
+    {
+        public string Name { get; set; } = "sample";
+    }
+
+    public class DrawingTests
+    {
+        [Fact]
+        public void SurfacesHitTestAndRenderTheirControls()
+        {
+            using (var surface = new XSurface { Size = new Size(100, 100) })
+            using (var bitmap = new Bitmap(100, 100))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                var back = new XRectangleControl(new Rectangle(0, 0, 60, 60)) { ForeColor = Color.Red, BackColor = Color.Red };
+                var front = new XRectangleControl(new Rectangle(40, 40, 40, 40)) { ForeColor = Color.Blue, BackColor = Color.Blue };
+                var glass = new XRectangleControl(new Rectangle(0, 0, 100, 100)) { ClickThrough = true, Filled = false };
+                surface.XControls.Add(back);
+                surface.XControls.Add(front);
+                surface.XControls.Add(glass);
+
+                Assert.Same(back, surface.GetXControlAtPoint(new Point(10, 10)));
+                Assert.Same(front, surface.GetXControlAtPoint(new Point(50, 50)));
+                Assert.Null(surface.GetXControlAtPoint(new Point(90, 10)));
+
+                surface.RenderSection(graphics, new Rectangle(0, 0, 100, 100));
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(10, 10).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(50, 50).ToArgb());
+                Assert.Equal(0, bitmap.GetPixel(90, 10).A);
+            }
+
+            using (var surface = new QRenderSurface())
+            using (var bitmap = new Bitmap(50, 50))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                var gradient = new QRenderControl { Location = new Point(10, 10), Size = new Size(20, 20), BackColor = Color.Green, ForeColor = Color.Green };
+                surface.QRenderControls.Add(gradient);
+                surface.RenderSection(graphics, new Rectangle(0, 0, 50, 50));
+                Assert.Equal(Color.Green.ToArgb(), bitmap.GetPixel(20, 20).ToArgb());
+                Assert.Equal(0, bitmap.GetPixel(5, 5).A);
+            }
+        }
+
+        [Fact]
+        public void GraphicsHelperFindsEdgesAndReplacesColours()
+        {
+            using (var bitmap = new Bitmap(20, 20))
+            {
+                bitmap.SetPixel(3, 4, Color.White);
+                bitmap.SetPixel(12, 15, Color.White);
+                Assert.Equal(new Rectangle(3, 4, 9, 11), bitmap.EdgeDetect());
+                Assert.Equal(new Size(12, 15), bitmap.CalculateBitmapBoundingSize());
+
+                bitmap.ReplaceColor(Color.White, Color.Blue);
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(3, 4).ToArgb());
+
+                using (Image part = bitmap.ExtractImage(new Rectangle(2, 3, 5, 6)))
+                    Assert.Equal(new Size(5, 6), part.Size);
+                using (Image half = bitmap.ResizeImage(10, 10))
+                    Assert.Equal(new Size(10, 10), half.Size);
+            }
+        }
+
+        [Fact]
+        public void SliderButtonsAndBoxesKeepTheirState()
+        {
+            using (var slider = new TrackSlider { Minimum = 0, Maximum = 10 })
+            {
+                int changes = 0;
+                slider.ValueChanged += (sender, e) => changes++;
+                slider.Value = 15;
+                Assert.Equal(10, slider.Value);
+                slider.Minimum = 12;
+                Assert.Equal(12, slider.Maximum);
+                Assert.Equal(12, slider.Value);
+                Assert.Equal(2, changes);
+            }
+
+            var grid = new PropertyGridEx();
+            var sample = new Sample();
+            grid.IsReadOnly = true;
+            grid.SelectedObjects = new object[] { sample };
+            Assert.Same(sample, grid.UnwrappedSelectedObject);
+            Assert.Equal(new object[] { sample }, grid.SelectedObjectsUnwrapped);
+            grid.IsReadOnly = false;
+            Assert.Same(sample, grid.UnwrappedSelectedObject);
+
+            var content = new Label { Size = new Size(120, 40), Text = "floating" };
+            FloatingBox.Open(content, new Point(2000, 2000));
+            Application.DoEvents();
+            Form box = content.FindForm();
+            Assert.True(box.Visible);
+            Assert.True(box.Right <= 1280 && box.Bottom <= 1024);
+            box.Close();
+
+            using (var form = new Form())
+            {
+                var button = new ImageButton { ImageNormal = new Bitmap(8, 8), Title = "Go" };
+                var magnifier = new SimpleScreenMagnifierControl { ZoomFactor = 2, UpdateInterval = 50, Size = new Size(40, 40) };
+                form.Controls.Add(button);
+                form.Controls.Add(magnifier);
+                ModalDriver.Shown(form);
+                button.Refresh();
+                magnifier.Refresh();
+                Assert.Equal("Go", button.Title);
+                Assert.Equal(2f, magnifier.ZoomFactor);
+                form.Close();
+            }
+        }
+    }
+}
