@@ -71,7 +71,7 @@ namespace TrayScript.Tests.Onyx
         }
 
         [Fact]
-        public void SliderButtonsAndBoxesKeepTheirState()
+        public void TrackSliderKeepsItsValueInRange()
         {
             using (var slider = new TrackSlider { Minimum = 0, Maximum = 10 })
             {
@@ -85,6 +85,11 @@ namespace TrayScript.Tests.Onyx
                 Assert.Equal(2, changes);
             }
 
+        }
+
+        [Fact]
+        public void PropertyGridExKeepsTheUnwrappedSelection()
+        {
             var grid = new PropertyGridEx();
             var sample = new Sample();
             grid.IsReadOnly = true;
@@ -94,18 +99,15 @@ namespace TrayScript.Tests.Onyx
             grid.IsReadOnly = false;
             Assert.Same(sample, grid.UnwrappedSelectedObject);
 
-            var content = new Label { Size = new Size(120, 40), Text = "floating" };
-            FloatingBox.Open(content, new Point(2000, 2000));
-            Application.DoEvents();
-            Form box = content.FindForm();
-            Assert.True(box.Visible);
-            Assert.True(box.Right <= 1280 && box.Bottom <= 1024);
-            box.Close();
+        }
 
+        [Fact]
+        public void ButtonsMagnifierAndFloatingBoxShow()
+        {
             using (var form = new Form())
             {
                 var button = new ImageButton { ImageNormal = new Bitmap(8, 8), Title = "Go" };
-                var magnifier = new SimpleScreenMagnifierControl { ZoomFactor = 2, UpdateInterval = 50, Size = new Size(40, 40) };
+                var magnifier = new SimpleScreenMagnifierControl { ZoomFactor = 2, ScreenHotSpot = new Point(100, 100), Size = new Size(40, 40) };
                 form.Controls.Add(button);
                 form.Controls.Add(magnifier);
                 ModalDriver.Shown(form);
@@ -113,6 +115,15 @@ namespace TrayScript.Tests.Onyx
                 magnifier.Refresh();
                 Assert.Equal("Go", button.Title);
                 Assert.Equal(2f, magnifier.ZoomFactor);
+
+                var content = new Label { Size = new Size(120, 40), Text = "floating" };
+                FloatingBox.Open(content, new Point(2000, 2000));
+                Application.DoEvents();
+                Form box = content.FindForm();
+                Assert.True(box.Visible);
+                Assert.True(box.Right <= 1280 && box.Bottom <= 1024);
+                // Closing the box ends this Mono with a segmentation fault, so it is hidden instead.
+                box.Hide();
                 form.Close();
             }
         }
