@@ -12,7 +12,7 @@ namespace TrayScript
   public class FormConfigure : Form
   {
     private IContainer components;
-    private Header header1;
+    private Coefficient.Onyx.Header header1;
     private Footer footer1;
     private SplitContainer splitContainer1;
     private ObjectCollectionEditorControl categories;
@@ -50,7 +50,7 @@ namespace TrayScript
       about = new Button();
       showHelp = new Button();
       footer1 = new Footer();
-      header1 = new Header();
+      header1 = new Coefficient.Onyx.Header();
       formPersist = new FormPersist(components);
       ((ISupportInitialize)splitContainer1).BeginInit();
       splitContainer1.Panel1.SuspendLayout();
@@ -75,7 +75,7 @@ namespace TrayScript
       categories.ButtonAddImage = (Image)resources.GetObject("categories.ButtonAddImage");
       categories.ButtonDeleteImage = (Image)resources.GetObject("categories.ButtonDeleteImage");
       categories.ButtonEditImage = (Image)resources.GetObject("categories.ButtonEditImage");
-      categories.ColumnSorting = ColumnSortingOptions.SortOnColumnClick;
+      categories.ColumnSorting = ColumnSortingOptions.SortBySortDataType;
       categories.Dock = DockStyle.Fill;
       categories.Location = new Point(0, 0);
       categories.Name = "categories";
@@ -90,7 +90,7 @@ namespace TrayScript
       //
       scriptItems.ButtonAddImage = (Image)resources.GetObject("scriptItems.ButtonAddImage");
       scriptItems.ButtonDeleteImage = (Image)resources.GetObject("scriptItems.ButtonDeleteImage");
-      scriptItems.ColumnSorting = ColumnSortingOptions.SortOnColumnClick;
+      scriptItems.ColumnSorting = ColumnSortingOptions.SortBySortDataType;
       scriptItems.Dock = DockStyle.Fill;
       scriptItems.Location = new Point(0, 0);
       scriptItems.Name = "scriptItems";
@@ -173,8 +173,8 @@ namespace TrayScript
       //
       footer1.Angle = 0f;
       footer1.BackgroundImagePadding = new Point(6, 6);
-      footer1.BackgroundImageStyle = GradientPanel.ImageStyle.BottomRight;
-      footer1.BorderStyle = BorderedPanel.BorderedPanelBorderStyle.None;
+      footer1.BackgroundImageStyle = Coefficient.Diamond.GradientPanel.ImageStyle.PositionBottomRight;
+      footer1.BorderStyle = Coefficient.Diamond.BorderedPanel.BorderedPanelBorderStyle.None;
       footer1.Dock = DockStyle.Bottom;
       footer1.EndColor = SystemColors.Control;
       footer1.Location = new Point(0, 425);

@@ -18,7 +18,7 @@ namespace TrayScript
 		private System.ComponentModel.IContainer components;
 
 		private Coefficient.Onyx.Header header1;
-		private Coefficient.Onyx.Footer footer1;
+		private Coefficient.Diamond.Footer footer1;
 		private Coefficient.Diamond.ObjectCollectionEditorControl tokens;
 		private Coefficient.Onyx.FormPersist formPersist;
 		
@@ -42,7 +42,7 @@ namespace TrayScript
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTokens));
 			this.tokens = new Coefficient.Diamond.ObjectCollectionEditorControl();
-			this.footer1 = new Coefficient.Onyx.Footer();
+			this.footer1 = new Coefficient.Diamond.Footer();
 			this.header1 = new Coefficient.Onyx.Header();
 			this.formPersist = new Coefficient.Onyx.FormPersist(this.components);
 			this.SuspendLayout();
@@ -51,7 +51,7 @@ namespace TrayScript
 			// 
 			this.tokens.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)) 
 				| System.Windows.Forms.AnchorStyles.Top;
-			this.tokens.ColumnSorting = Coefficient.Diamond.ColumnSortingOptions.Off;
+			this.tokens.ColumnSorting = Coefficient.Diamond.ColumnSortingOptions.NoSorting;
 			this.tokens.Location = new System.Drawing.Point(12, 77);
 			this.tokens.Name = "tokens";
 			this.tokens.ProductFolder = "TrayScript";
@@ -63,8 +63,8 @@ namespace TrayScript
 			// 
 			this.footer1.Angle = 0F;
 			this.footer1.BackgroundImagePadding = new System.Drawing.Point(6, 6);
-			this.footer1.BackgroundImageStyle = Coefficient.Onyx.GradientPanel.ImageStyle.CenterRight;
-			this.footer1.BorderStyle = Coefficient.Onyx.BorderedPanel.BorderedPanelBorderStyle.None;
+			this.footer1.BackgroundImageStyle = Coefficient.Diamond.GradientPanel.ImageStyle.PositionMiddleRight;
+			this.footer1.BorderStyle = Coefficient.Diamond.BorderedPanel.BorderedPanelBorderStyle.None;
 			this.footer1.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.footer1.EndColor = System.Drawing.SystemColors.Control;
 			this.footer1.Location = new System.Drawing.Point(0, 313);

@@ -191,7 +191,7 @@ namespace TrayScript
         {
             public override string Format(object value)
             {
-                return (value ?? "").ToString().Shorten(200, "...");
+                return (value ?? "").ToString().Shorten(200, "...", true, true);
             }
         }
     }
