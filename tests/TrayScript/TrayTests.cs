@@ -12,7 +12,7 @@ namespace TrayScript.Tests.TrayScript
 {
     public class TrayTests
     {
-        private static string WaitForFile(string path)
+        internal static string WaitForFile(string path)
         {
             var until = DateTime.Now.AddSeconds(20);
             while (!File.Exists(path) && DateTime.Now < until)
