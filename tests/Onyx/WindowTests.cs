@@ -128,5 +128,34 @@ namespace TrayScript.Tests.Onyx
                 form.Close();
             }
         }
+
+        [Fact]
+        public void GradientPanelPlacesItsImageByStyle()
+        {
+            using (var image = new Bitmap(10, 10))
+            using (var panel = new GradientPanel { Size = new Size(100, 50), StartColor = Color.White, EndColor = Color.White, BorderStyle = BorderedPanel.BorderedPanelBorderStyle.None })
+            {
+                using (Graphics graphics = Graphics.FromImage(image))
+                    graphics.Clear(Color.Red);
+                panel.BackgroundImage = image;
+
+                foreach (var placed in new[] { Tuple.Create(GradientPanel.ImageStyle.PositionBottomRight, new Point(100 - 10 - 6 + 5, 50 - 10 - 6 + 5)), Tuple.Create(GradientPanel.ImageStyle.PositionTopLeft, new Point(6 + 5, 6 + 5)) })
+                {
+                    panel.BackgroundImageStyle = placed.Item1;
+                    using (var shot = new Bitmap(100, 50))
+                    {
+                        panel.DrawToBitmap(shot, new Rectangle(0, 0, 100, 50));
+                        Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(placed.Item2.X, placed.Item2.Y).ToArgb());
+                        Assert.Equal(Color.White.ToArgb(), shot.GetPixel(50, 25).ToArgb());
+                    }
+                }
+            }
+
+            using (var bar = new InformationSideBar { Title = "Hint", Note = "Read me" })
+            {
+                Assert.Equal("Read me", bar.Controls.Find("note", true).Single().Text);
+                Assert.Equal("Hint", bar.Title);
+            }
+        }
     }
 }
