@@ -150,6 +150,8 @@ namespace Coefficient.Diamond
 			this.Controls.Add(this.header);
 			this.Controls.Add(this.footer);
 			this.ResumeLayout(false);
+			// The description wraps at the header's docked width.
+			this.header.UpdateSizes();
 		}
 
 		#endregion
