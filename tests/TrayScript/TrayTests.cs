@@ -64,9 +64,10 @@ namespace TrayScript.Tests.TrayScript
                 TrayProgram.WriteScripts(scripts);
 
                 string[] names = null, again = null;
-                bool separatorShown = false;
+                bool separatorShown = false, trayIcon = false;
                 TrayProgram.Run(startup =>
                 {
+                    trayIcon = TrayProgram.Field<NotifyIcon>(startup, "notify").Visible && !startup.Visible;
                     var menu = TrayProgram.Field<ContextMenuStrip>(startup, "contextMenu");
                     menu.Show(new System.Drawing.Point(10, 10));
                     names = menu.Items.Cast<ToolStripItem>().Select(item => item.Text).ToArray();
@@ -83,6 +84,7 @@ namespace TrayScript.Tests.TrayScript
                 Assert.Equal(new[] { "Tools", "Empty" }, names.Take(2));
                 Assert.Equal(names, again);
                 Assert.True(separatorShown);
+                Assert.True(trayIcon);
                 Assert.Equal(DateTime.Now.Year + " " + Environment.MachineName + " garden", WaitForFile(output));
             }
         }
