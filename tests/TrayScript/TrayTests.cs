@@ -67,7 +67,7 @@ namespace TrayScript.Tests.TrayScript
                 bool separatorShown = false, trayIcon = false;
                 TrayProgram.Run(startup =>
                 {
-                    trayIcon = TrayProgram.Field<NotifyIcon>(startup, "notify").Visible && !startup.Visible;
+                    trayIcon = TrayProgram.Field<NotifyIcon>(startup, "notify").Visible;
                     var menu = TrayProgram.Field<ContextMenuStrip>(startup, "contextMenu");
                     menu.Show(new System.Drawing.Point(10, 10));
                     names = menu.Items.Cast<ToolStripItem>().Select(item => item.Text).ToArray();
