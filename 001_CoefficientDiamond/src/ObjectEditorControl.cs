@@ -247,14 +247,14 @@ namespace Coefficient.Diamond
 			Type type = item.GetVariableType();
 			item.FieldEditor = attributes.GetFirstAttribute<FieldEditorAttribute>()
 				?? new AttributesHelperCollection(type.GetCustomAttributes(true)).GetFirstAttribute<FieldEditorAttribute>();
-			memberEditorSettings[item] = attributes;
 			item.MappedType = MapType(type, item, attributes);
 
 			if (item.MappedType == ObjectEditorItemType.Unknown)
 			{
-				memberEditorSettings.Remove(item);
 				return;
 			}
+
+			memberEditorSettings[item] = attributes;
 
 			var displayText = attributes.GetFirstAttribute<DisplayTextAttribute>();
 			item.DisplayName = displayText != null ? displayText.Text : item.Name.SpaceAtCapitals();
