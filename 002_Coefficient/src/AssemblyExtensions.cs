@@ -68,7 +68,7 @@ public static class AssemblyExtensions {
         BinaryReader binaryReader = null;
         FileStream fileStream = null;
         try {
-            fileStream = new FileStream( fileName, FileMode.OpenOrCreate );
+            fileStream = new FileStream( fileName, FileMode.Create );
             binaryReader = new BinaryReader( assembly.GetManifestResourceStream( namespacePath ) );
 
             byte[] buffer = new byte[binaryReader.BaseStream.Length];

@@ -144,7 +144,7 @@ public static class Cryptography
 
     foreach (byte bit in bytes)
     {
-      temp.Append(string.Format("{0:X1}", bit));
+      temp.Append(string.Format("{0:X2}", bit));
     }
 
     return temp.ToString();

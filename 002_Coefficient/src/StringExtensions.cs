@@ -84,7 +84,7 @@ public static class StringExtensions {
     /// Accepts an optional leading '#' and one to five hex digits.
     /// </summary>
     public static bool IsHexColor(this string color) {
-        return MatchExpression(color, "^#?([a-f]|[A-F]|[0-9]){1,5}?$");
+        return MatchExpression(color, "^#?([a-f]|[A-F]|[0-9]){1,6}?$");
     }
 
     public static System.Drawing.Color HexToColor(this string color) {
@@ -512,7 +512,7 @@ public static class StringExtensions {
     public static string After(this string text, string after) {
         int idxComma = text.IndexOf(after);
         if (idxComma > -1) {
-            return text.Substring(idxComma + 1);
+            return text.Substring(idxComma + after.Length);
 
         }
         return null;
@@ -521,7 +521,7 @@ public static class StringExtensions {
     public static string AfterLast(this string text, string after) {
         int idxComma = text.LastIndexOf(after);
         if (idxComma > -1) {
-            return text.Substring(idxComma + 1);
+            return text.Substring(idxComma + after.Length);
         }
         return null;
     }

@@ -30,10 +30,9 @@ namespace TrayScript.Tests.Coefficient
         [Fact]
         public void HashesMatchTheKnownDigests()
         {
-            // Each byte is written in hex without a leading zero.
             byte[] abc = Encoding.ASCII.GetBytes("abc");
-            Assert.Equal("90150983CD24FB0D6963F7D28E17F72", abc.MD5Hash());
-            Assert.Equal("A9993E36476816ABA3E25717850C26C9CD0D89D", abc.SHA1Hash());
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", abc.MD5Hash());
+            Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", abc.SHA1Hash());
             Assert.Equal("abc".SHA1Hash(), "abc".MD5Hash());
             Assert.NotEqual("abc".SHA1Hash(), "abd".SHA1Hash());
         }

@@ -33,13 +33,15 @@ namespace TrayScript.Tests.Coefficient
         {
             using (var folder = new TempFolder())
             {
-                CsvFile csv = Read("A,B\n\"x, y\",\"say \"\"hi\"\"\"\n\"one\ntwo\",z\n", folder);
+                CsvFile csv = Read("A,B\n\"x, y\",\"say \"\"hi\"\"\"\n\"one\ntwo\",z\n\"a \"\"b, c\"\" d\",x\n\"\"\"x\"\"\",3\n", folder);
 
-                Assert.Equal(3, csv.Rows.Count);
+                Assert.Equal(5, csv.Rows.Count);
                 Assert.Equal("x, y", csv.Rows[1]["A"]);
                 Assert.Equal("say \"hi\"", csv.Rows[1]["B"]);
                 Assert.Equal("one" + Environment.NewLine + "two", csv.Rows[2]["A"]);
                 Assert.Equal("z", csv.Rows[2]["B"]);
+                Assert.Equal(new[] { "a \"b, c\" d", "x" }, new[] { csv.Rows[3]["A"], csv.Rows[3]["B"] });
+                Assert.Equal(new[] { "\"x\"", "3" }, new[] { csv.Rows[4]["A"], csv.Rows[4]["B"] });
             }
         }
 

@@ -32,6 +32,9 @@ namespace TrayScript.Tests.Coefficient
             Assert.False("  ".Available());
             Assert.Equal(7, "7".ToInt32(0));
             Assert.Equal(5, "seven".ToInt32(5));
+            Assert.Equal("b", "a=>b".After("=>"));
+            Assert.Equal("c", "a=>b=>c".AfterLast("=>"));
+            Assert.Equal(Color.FromArgb(255, 128, 0).ToArgb(), "#FF8000".HexToColor().ToArgb());
         }
 
         [Fact]
@@ -66,6 +69,7 @@ namespace TrayScript.Tests.Coefficient
 
             using (var folder = new TempFolder())
             {
+                File.WriteAllText(folder.File("out.txt"), new string('x', 200));
                 assembly.ExtractEmbeddedResource("TrayScript.Tests.Embedded.txt", folder.File("out.txt"));
                 Assert.Equal("embedded text\n", File.ReadAllText(folder.File("out.txt")));
             }

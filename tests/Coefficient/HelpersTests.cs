@@ -30,8 +30,9 @@ namespace TrayScript.Tests.Coefficient
             Assert.Equal(new[] { 30, 30, 30 }, even.Duration);
             Assert.Equal(new[] { 0, 35, 70 }, even.Positions);
 
-            var uneven = Miscellaneous.SplitDuration(100, 0, 3);
-            Assert.Equal(100, uneven.Duration.Sum());
+            var uneven = Miscellaneous.SplitDuration(11, 0, 3);
+            Assert.Equal(new[] { 3, 4, 4 }, uneven.Duration);
+            Assert.Equal(new[] { 0, 3, 7 }, uneven.Positions);
         }
 
         [Fact]
@@ -60,10 +61,9 @@ namespace TrayScript.Tests.Coefficient
         [Fact]
         public void ExecutableReadsTheProcessOutput()
         {
-            var echo = Executable.Create("/bin/sh", "-c \"echo one; echo two >&2; exit 3\"");
-            string output = echo.ReadAll();
-            Assert.Contains("one", output);
-            Assert.Contains("two", output);
+            // The output stream ends a while before the process does.
+            var echo = Executable.Create("/bin/sh", "-c \"echo one; exec >&-; sleep 0.2; echo two >&2; exit 3\"");
+            Assert.Equal("one" + Environment.NewLine + "two" + Environment.NewLine, echo.ReadAll());
             Assert.Equal(3, echo.ExitCode);
         }
     }

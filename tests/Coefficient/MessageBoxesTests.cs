@@ -30,6 +30,17 @@ namespace TrayScript.Tests.Coefficient
         }
 
         [Fact]
+        public void TextsAreFormattedOnlyWithArguments()
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            using (ModalDriver.WhenShown("MessageBoxForm", box => { texts.Add(ModalDriver.MessageText(box)); ModalDriver.Answer(box, DialogResult.Yes); }))
+                Assert.True(MessageBoxes.AskYesNoQuestion("Run", "Run {{user}}?"));
+            using (ModalDriver.WhenShown("MessageBoxForm", box => { texts.Add(ModalDriver.MessageText(box)); box.Close(); }))
+                MessageBoxes.AlertInformation("Hi", "Hello {0}", "Ann");
+            Assert.Equal(new[] { "Run {{user}}?", "Hello Ann" }, texts);
+        }
+
+        [Fact]
         public void RequestInputCancelledGivesNull()
         {
             ModalDriver.WhenShown("RequestInput", form => ModalDriver.Find<Button>(form, "cancel").PerformClick());

@@ -57,12 +57,13 @@ namespace Coefficient.Jade
                {
                   cell.Append(c);
                   quotedPart = false;
+                  quoted = true;
                   continue;
                }
                quotedPart = false;
                if (c == '"')
                {
-                  if (cell.Length > 0)
+                  if (quoted)
                      quotedPart = true;
                   quoted = !quoted;
                }

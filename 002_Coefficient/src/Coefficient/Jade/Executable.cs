@@ -165,10 +165,11 @@ namespace Coefficient.Jade
 			{
 				string line = streamReader.ReadLine();
 
-				// Keeps reading until the process has exited and the stream returns null; while
-				// the process is still running a null line is enqueued too.
+				// Keeps reading until the process has exited and the stream returns null; only lines
+				// actually read are enqueued.
 				while (!process.HasExited || line != null)
 				{
+					if (line != null)
 					lock (queue)
 					{
 						queue.Enqueue(line);

@@ -11,7 +11,7 @@ namespace Coefficient.Jade
    {
       public static bool AskYesNoQuestion(string title, string question, params object[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             question = String.Format(question, args);
          }
@@ -21,7 +21,7 @@ namespace Coefficient.Jade
 
       public static bool AskYesNoQuestionSafe(string title, string question, params object[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             question = String.Format(question, args);
          }
@@ -31,7 +31,7 @@ namespace Coefficient.Jade
 
       public static void FileSaveError(string error, params object[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             error = String.Format(error, args);
          }
@@ -40,7 +40,7 @@ namespace Coefficient.Jade
 
       public static void AlertExclamation(string title, string text, params object[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             text = String.Format(text, args);
          }
@@ -49,7 +49,7 @@ namespace Coefficient.Jade
 
       public static void AlertExclamation(string text, params object[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             text = String.Format(text, args);
          }
@@ -58,7 +58,7 @@ namespace Coefficient.Jade
 
       public static void AlertError(string title, string text, params object[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             text = String.Format(text, args);
          }
@@ -92,7 +92,7 @@ namespace Coefficient.Jade
 
       public static void AlertInformation(string title, string text, params string[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             text = String.Format(text, args);
          }
@@ -101,7 +101,7 @@ namespace Coefficient.Jade
 
       public static void AlertInformation(string text, params string[] args)
       {
-         if (args != null)
+         if (args != null && args.Length > 0)
          {
             text = String.Format(text, args);
          }

@@ -32,9 +32,8 @@ namespace Coefficient.Jade
             // an extra click; e.g. stretch 100, spacing 5, count 3: clicksLeft 90, remainder 0,
             // each part 30 at positions 0, 35, 70.
             int remainder = (int)clicksLeft % count;
-            // Kept as a float, so the (int) cast on each part drops the fraction and the remainder
-            // spreads the lost clicks over the earliest parts.
-            float duration = clicksLeft / count;
+            // Whole clicks per part; the remainder spreads the clicks left over, one to a part.
+            float duration = (int)clicksLeft / count;
             float position = 0;
             float valDur = duration;
 
