@@ -47,7 +47,7 @@ namespace Coefficient.Diamond
 				showHeader = header.ShowHeader;
 				headerTitle = header.HeaderTitle ?? headerTitle;
 				headerDescription = header.HeaderDescription ?? headerDescription;
-				headerImage = GetEmbeddedImage(type.Assembly, header.HeaderImageNamespacePath) ?? headerImage;
+				headerImage = string.IsNullOrEmpty(header.HeaderImageNamespacePath) ? headerImage : GetEmbeddedImage(type.Assembly, header.HeaderImageNamespacePath);
 				headerStartColor = header.HeaderStartColor != 0 ? Color.FromKnownColor(header.HeaderStartColor) : headerStartColor;
 				headerEndColor = header.HeaderEndColor != 0 ? Color.FromKnownColor(header.HeaderEndColor) : headerEndColor;
 			}
@@ -159,13 +159,13 @@ namespace Coefficient.Diamond
 		#region | Public Methods |
 
 		/// <summary>
-		/// Reads an image embedded in the assembly; null when no path is given.
+		/// Reads an image embedded in the assembly; the part's blank image when no path is given.
 		/// </summary>
 		public static Image GetEmbeddedImage(Assembly assembly, string namespacePath)
 		{
 			if (string.IsNullOrEmpty(namespacePath))
 			{
-				return null;
+				return Properties.Resources.Blank;
 			}
 			return assembly.GetEmbeddedImage(namespacePath);
 		}

@@ -150,15 +150,20 @@ namespace Coefficient.Diamond
 		/// </summary>
 		public void ApplyValues()
 		{
+			ApplyValues(memberSelectedObject);
+		}
+
+		private void ApplyValues(object target)
+		{
 			foreach (ObjectEditorItem item in AllItems())
 			{
 				if (item.IsProperty)
 				{
-					item.Property.SetValue(memberSelectedObject, item.Value, null);
+					item.Property.SetValue(target, item.Value, null);
 				}
 				else
 				{
-					item.Field.SetValue(memberSelectedObject, item.Value);
+					item.Field.SetValue(target, item.Value);
 				}
 			}
 		}
@@ -638,17 +643,24 @@ namespace Coefficient.Diamond
 
 		/// <summary>
 		/// An EditorEnabled method on the object decides over the attribute's Enabled value, and is
-		/// asked again after every change.
+		/// asked again after every change. It is asked on a copy of the object that holds the values
+		/// being edited, so the object itself keeps its values until ApplyValues.
 		/// </summary>
 		private void UpdateEnabledStates()
 		{
+			object edited = null;
 			foreach (ObjectEditorItem item in AllItems())
 			{
 				var enabled = memberEditorSettings[item].GetFirstAttribute<EditorEnabledAttribute>();
 				if (enabled != null && !string.IsNullOrEmpty(enabled.MethodName))
 				{
+					if (edited == null)
+					{
+						edited = typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(memberSelectedObject, null);
+						ApplyValues(edited);
+					}
 					MethodInfo method = memberSelectedObject.GetType().GetMethod(enabled.MethodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-					item.Enabled = (bool)method.Invoke(memberSelectedObject, null);
+					item.Enabled = (bool)method.Invoke(edited, null);
 				}
 				item.EditControl.Enabled = item.Enabled;
 			}

@@ -31,6 +31,13 @@ namespace TrayScript.Tests.Diamond
         }
     }
 
+    [CollectionOptions(ProductFolder = "TrayTestsDiamond", XmlFile = "plain.xml")]
+    public class PlainRow
+    {
+        [CollectionColumn(100, 0, "Name")]
+        public string Name { get; set; }
+    }
+
     /// <summary>
     /// The control is never shown or loaded: loading it runs the licence check, which ends the
     /// process. Its own methods are driven directly.
@@ -125,6 +132,16 @@ namespace TrayScript.Tests.Diamond
                 editor.AddItem();
                 Assert.Equal(4, rows.Count);
                 Assert.Throws<InvalidOperationException>(() => editor.SelectedCollection = new System.Collections.ArrayList());
+            }
+        }
+
+        [Fact]
+        public void ATypeWithoutAnImagePathGetsABlankListImage()
+        {
+            using (var editor = new ObjectCollectionEditorControl())
+            {
+                editor.SelectedCollection = new List<PlainRow> { new PlainRow { Name = "p" } };
+                Assert.Single(ListOf(editor).SmallImageList.Images);
             }
         }
 

@@ -54,6 +54,14 @@ namespace TrayScript.Tests.Diamond
         [Category("More"), EditorEnabled(false)]
         public string Locked { get; set; }
 
+        [Category("More"), EditorEnabled(MethodName = "NoteEnabled")]
+        public string Note { get; set; }
+
+        private bool NoteEnabled()
+        {
+            return Active;
+        }
+
         [Browsable(false)]
         public string Hidden { get; set; }
 
@@ -98,14 +106,20 @@ namespace TrayScript.Tests.Diamond
         public void CancelLeavesTheObjectAsItWas()
         {
             var person = new Person();
+            var noteEnabled = new System.Collections.Generic.List<bool>();
             ModalDriver.WhenShown("FormObjectEditor", form =>
             {
                 ModalDriver.Find<TextBox>(form, "Name").Text = "Carla";
+                noteEnabled.Add(ModalDriver.Find<TextBox>(form, "Note").Enabled);
+                ModalDriver.Find<CheckBox>(form, "Active").Checked = true;
+                noteEnabled.Add(ModalDriver.Find<TextBox>(form, "Note").Enabled);
                 ModalDriver.Find<Button>(form, "cancel").PerformClick();
             });
 
             Assert.False(person.Edit());
             Assert.Equal("Ann", person.Name);
+            Assert.False(person.Active);
+            Assert.Equal(new[] { false, true }, noteEnabled);
         }
 
         [Fact]

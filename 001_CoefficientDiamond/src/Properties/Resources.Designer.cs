@@ -45,5 +45,9 @@ namespace Coefficient.Diamond.Properties {
         internal static System.Drawing.Bitmap MoveDown {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("MoveDown", resourceCulture); }
         }
+        
+        internal static System.Drawing.Bitmap Blank {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Blank", resourceCulture); }
+        }
     }
 }
