@@ -161,6 +161,7 @@ namespace Coefficient.Onyx
             {
                 folderBrowser.SelectedPath = memberSelectedPath;
             }
+            folderBrowser.Description = memberDescription;
             // Cancelling leaves the path unchanged and raises no event.
             if (folderBrowser.ShowDialog() == DialogResult.OK)
             {

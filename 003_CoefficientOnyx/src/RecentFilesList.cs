@@ -474,9 +474,9 @@ namespace Coefficient.Onyx
 
         public void ClearAll()
         {
-            // Clearing neither rebuilds the menu nor saves, so the menu and file still hold the
-            // old entries until the next change.
             Items.Clear();
+            PushToToolMenu();
+            AutoSave();
         }
 
         public void LoadFromApplicationSettings()

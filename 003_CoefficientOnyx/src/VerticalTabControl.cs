@@ -145,6 +145,8 @@ namespace Coefficient.Onyx
             if (page != null && !memberPages.Contains(page))
             {
                 memberPages.Add(page);
+                // Only the active page shows, as for a page added through Pages.
+                page.Visible = ReferenceEquals(page, ActiveVerticalTabPage);
             }
         }
 

@@ -175,9 +175,13 @@ namespace Coefficient.Onyx
 		{
 			base.OnRemoveComplete(index, value);
 
-			// Only a removal of the selected page moves the selection; removing a page before it
-			// leaves PageIndex unchanged, so it then points one page further on.
-			if (this.memberParent.PageIndex == index)
+			// Removing a page before the selected one moves PageIndex back with it, so the same page
+			// stays selected.
+			if (this.memberParent.PageIndex > index)
+			{
+				this.memberParent.PageIndex--;
+			}
+			else if (this.memberParent.PageIndex == index)
 			{
 				// The next page has slid into the removed slot, so the same index stays selected;
 				// removing the last page selects the new last one, and emptying the collection
@@ -192,6 +196,8 @@ namespace Coefficient.Onyx
 				}
 			}
 
+			// Update the control display.
+			this.Parent.MeasureTabs();
 			this.Parent.Refresh();
 		}
 

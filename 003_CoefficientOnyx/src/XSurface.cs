@@ -267,6 +267,37 @@ namespace Coefficient.Onyx
             }
         }
 
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            HandOnToControlAtPoint(e, (control, args) => control.OnMouseClick(args));
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            HandOnToControlAtPoint(e, (control, args) => control.OnMouseDoubleClick(args));
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            HandOnToControlAtPoint(e, (control, args) => control.OnMouseWheel(args));
+        }
+
+        /// <summary>
+        /// Raises the event on the enabled control under the pointer, with the arguments offset
+        /// to that control.
+        /// </summary>
+        void HandOnToControlAtPoint(MouseEventArgs e, Action<XControl, MouseEventArgs> raise)
+        {
+            XControl control = GetXControlAtPoint(e.Location);
+            if (control != null && control.Enabled)
+            {
+                raise(control, GetOffsetMouseArgs(e, control.memberLocation));
+            }
+        }
+
         /// <summary>
         /// Return the uppermost element on the sceen by the provided location
         /// </summary>

@@ -32,6 +32,18 @@ namespace TrayScript.Tests.Onyx
                 Assert.Same(front, surface.GetXControlAtPoint(new Point(50, 50)));
                 Assert.Null(surface.GetXControlAtPoint(new Point(90, 10)));
 
+                // Clicks, double clicks and the wheel reach the enabled control under the pointer.
+                var events = new System.Collections.Generic.List<string>();
+                front.MouseClick += (sender, e) => events.Add("click " + e.X + "," + e.Y);
+                front.MouseDoubleClick += (sender, e) => events.Add("double " + e.X + "," + e.Y);
+                back.MouseWheel += (sender, e) => events.Add("wheel " + e.Delta);
+                ModalDriver.Raise(surface, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 50, 50, 0));
+                ModalDriver.Raise(surface, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 45, 45, 0));
+                ModalDriver.Raise(surface, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
+                front.Enabled = false;
+                ModalDriver.Raise(surface, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 50, 50, 0));
+                Assert.Equal(new[] { "click 10,10", "double 5,5", "wheel 120" }, events);
+
                 surface.RenderSection(graphics, new Rectangle(0, 0, 100, 100));
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(10, 10).ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(50, 50).ToArgb());

@@ -69,6 +69,11 @@ namespace TrayScript.Tests.Onyx
                 Assert.Equal("/tmp/a.txt", files.TextControl.Text);
                 folders.SelectedPath = "/tmp";
                 Assert.Equal("/tmp", folders.TextControl.Text);
+                folders.Description = "Where the scripts are";
+                string description = null;
+                using (ModalDriver.WhenShown("DialogForm", dialog => { description = dialog.Controls.OfType<Label>().Single().Text; dialog.Close(); }))
+                    ModalDriver.Find<Button>(folders, "selectFolder").PerformClick();
+                Assert.Equal("Where the scripts are", description);
 
                 object locator = new object();
                 combo.Items.Add(new ImageComboBoxItem("plain", 0));

@@ -70,8 +70,8 @@ namespace TrayScript.Tests.Onyx
                 var box = new TextBox();
                 second.Controls.Add(box);
                 // Pages placed on the control, as the designer does, join its Pages.
-                tabs.Controls.Add(first);
-                tabs.Pages.Add(second);
+                tabs.Pages.Add(first);
+                tabs.Controls.Add(second);
                 Application.DoEvents();
                 Assert.Equal(new[] { first, second }, tabs.Pages.ToArray());
 
@@ -89,11 +89,22 @@ namespace TrayScript.Tests.Onyx
                 Assert.False(showing(first));
                 Assert.True(box.Focused || box.ContainsFocus || form.ActiveControl == box, "canfocus=" + box.CanFocus + " created=" + box.IsHandleCreated);
 
-                tabs.Pages.Remove(second);
-                Assert.Same(first, tabs.ActiveVerticalTabPage);
-                Assert.True(showing(first));
-                Assert.False(showing(second));
                 tabs.Pages.Remove(first);
+                Assert.Same(second, tabs.ActiveVerticalTabPage);
+                Assert.True(showing(second));
+                Assert.False(showing(first));
+
+                // With no page selected, a click on the first tab opens the page that remains.
+                tabs.PageIndex = -1;
+                Application.DoEvents();
+                Control strip = tabs.Controls.Cast<Control>().Single(control => control.GetType().Name == "VerticalTabControlTabs");
+                Cursor.Position = strip.PointToScreen(new Point(20, 20));
+                var press = new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0);
+                ModalDriver.Raise(strip, "OnMouseMove", press);
+                ModalDriver.Raise(strip, "OnMouseDown", press);
+                Assert.Same(second, tabs.ActiveVerticalTabPage);
+
+                tabs.Pages.Remove(second);
                 Assert.Null(tabs.ActiveVerticalTabPage);
                 form.Close();
             }
@@ -131,6 +142,9 @@ namespace TrayScript.Tests.Onyx
                 recent.Capacity = 1;
                 recent.AddRecentItem(missing);
                 Assert.Equal(new[] { missing }, recent.ToArray());
+
+                recent.ClearAll();
+                Assert.Empty(menu.DropDownItems);
             }
         }
 
