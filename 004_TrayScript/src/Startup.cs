@@ -60,7 +60,9 @@ namespace TrayScript
         private void notify_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // ShowContextMenu is non-public, so it is called by name through reflection to let a
-            // left click open the menu a right click opens.
+            // left click open the menu a right click opens; where NotifyIcon has none (Mono), the
+            // menu is shown at the pointer instead.
+            if (ShowMenuAtPointer()) return;
             typeof(NotifyIcon).InvokeMember(
               "ShowContextMenu",
               System.Reflection.BindingFlags.InvokeMethod |
@@ -70,11 +72,23 @@ namespace TrayScript
 
         private void notify_Click(object sender, EventArgs e)
         {
+            if (ShowMenuAtPointer()) return;
             typeof(NotifyIcon).InvokeMember(
                 "ShowContextMenu",
                 System.Reflection.BindingFlags.InvokeMethod |
                 System.Reflection.BindingFlags.Instance |
                 System.Reflection.BindingFlags.NonPublic, null, notify, null);
+        }
+
+        /// <summary>
+        /// Shows the menu at the pointer where NotifyIcon has no ShowContextMenu; false where it has.
+        /// </summary>
+        private bool ShowMenuAtPointer()
+        {
+            if (typeof(NotifyIcon).GetMethod("ShowContextMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null)
+                return false;
+            contextMenu.Show(Cursor.Position);
+            return true;
         }
 
         /// <summary>

@@ -64,12 +64,15 @@ namespace TrayScript.Tests.TrayScript
                 TrayProgram.WriteScripts(scripts);
 
                 string[] names = null, again = null;
-                bool separatorShown = false, trayIcon = false;
+                bool separatorShown = false, trayIcon = false, menuShown = false;
                 TrayProgram.Run(startup =>
                 {
-                    trayIcon = TrayProgram.Field<NotifyIcon>(startup, "notify").Visible;
+                    var notify = TrayProgram.Field<NotifyIcon>(startup, "notify");
+                    trayIcon = notify.Visible;
                     var menu = TrayProgram.Field<ContextMenuStrip>(startup, "contextMenu");
-                    menu.Show(new System.Drawing.Point(10, 10));
+                    // A click on the tray icon opens the menu.
+                    TrayProgram.Call(notify, "OnClick", EventArgs.Empty);
+                    menuShown = menu.Visible;
                     names = menu.Items.Cast<ToolStripItem>().Select(item => item.Text).ToArray();
                     separatorShown = TrayProgram.Field<ToolStripSeparator>(startup, "separator").Available;
                     var toolsItem = (ToolStripMenuItem)menu.Items[0];
@@ -83,6 +86,7 @@ namespace TrayScript.Tests.TrayScript
 
                 Assert.Equal(new[] { "Tools", "Empty" }, names.Take(2));
                 Assert.Equal(names, again);
+                Assert.True(menuShown);
                 Assert.True(separatorShown);
                 Assert.True(trayIcon);
                 Assert.Equal(DateTime.Now.Year + " " + Environment.MachineName + " garden", WaitForFile(output));
