@@ -47,7 +47,7 @@ namespace Coefficient.Diamond
 				showHeader = header.ShowHeader;
 				headerTitle = header.HeaderTitle ?? headerTitle;
 				headerDescription = header.HeaderDescription ?? headerDescription;
-				headerImage = string.IsNullOrEmpty(header.HeaderImageNamespacePath) ? headerImage : GetEmbeddedImage(type.Assembly, header.HeaderImageNamespacePath);
+				headerImage = string.IsNullOrEmpty(header.HeaderImageNamespacePath) ? headerImage : type.Assembly.GetEmbeddedImage(header.HeaderImageNamespacePath);
 				headerStartColor = header.HeaderStartColor != 0 ? Color.FromKnownColor(header.HeaderStartColor) : headerStartColor;
 				headerEndColor = header.HeaderEndColor != 0 ? Color.FromKnownColor(header.HeaderEndColor) : headerEndColor;
 			}

@@ -81,7 +81,7 @@ public static class StringExtensions {
     }
 
     /// <summary>
-    /// Accepts an optional leading '#' and one to five hex digits.
+    /// Accepts an optional leading '#' and one to six hex digits.
     /// </summary>
     public static bool IsHexColor(this string color) {
         return MatchExpression(color, "^#?([a-f]|[A-F]|[0-9]){1,6}?$");
