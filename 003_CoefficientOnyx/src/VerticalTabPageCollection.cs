@@ -160,6 +160,11 @@ namespace Coefficient.Onyx
 			{
 				this.memberParent.PageIndex = index;
 			}
+			else if (index <= this.memberParent.PageIndex)
+			{
+				// A page inserted at or before the selected one moves PageIndex on with it.
+				this.memberParent.PageIndex++;
+			}
 
 			// Update the control display.
 			this.Parent.MeasureTabs();

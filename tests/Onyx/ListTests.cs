@@ -89,6 +89,14 @@ namespace TrayScript.Tests.Onyx
                 Assert.False(showing(first));
                 Assert.True(box.Focused || box.ContainsFocus || form.ActiveControl == box, "canfocus=" + box.CanFocus + " created=" + box.IsHandleCreated);
 
+                // A page inserted before the selected one leaves the same page selected and shown.
+                var inserted = new VerticalTabPage { Text = "Inserted" };
+                tabs.Pages.Insert(0, inserted);
+                Assert.Same(second, tabs.ActiveVerticalTabPage);
+                Assert.True(showing(second));
+                Assert.False(showing(inserted));
+                tabs.Pages.Remove(inserted);
+
                 tabs.Pages.Remove(first);
                 Assert.Same(second, tabs.ActiveVerticalTabPage);
                 Assert.True(showing(second));
