@@ -54,6 +54,9 @@ namespace TrayScript
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // The icon leaves the tray while the display is still open (Mono's finalizer otherwise
+            // removes it after the display has closed, and the program fails on its way out).
+            notify.Visible = false;
             Close();
         }
 
