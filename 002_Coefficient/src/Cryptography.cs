@@ -11,13 +11,13 @@ public static class Cryptography
   #region MD5 Hashing
 
   /// <summary>
-  /// Obtains the salted SHA1 hash value for the text.
+  /// Obtains the salted MD5 hash value for the text.
   /// </summary>
   /// <param name="text">Text to hash.</param>
   /// <returns>Hash.</returns>
   public static string MD5Hash(this string text)
   {
-    return SHA1Hash(text, sha1Salt);
+    return MD5Hash(text, sha1Salt);
   }
 
   /// <summary>

@@ -8,7 +8,7 @@ public static class StreamExtensions {
         byte[] bytes = new byte[bufferSize];
         int numBytesToRead = bufferSize;
         int numBytesRead = -1;
-        while ( length > 0 && ( numBytesRead = input.Read( bytes, 0, bufferSize ) ) > 0 ) {
+        while ( length > 0 && ( numBytesRead = input.Read( bytes, 0, length < bufferSize ? length : bufferSize ) ) > 0 ) {
 
             numBytesToRead = numBytesRead;
             if ( length < numBytesToRead ) {

@@ -33,7 +33,7 @@ namespace TrayScript.Tests.Coefficient
             byte[] abc = Encoding.ASCII.GetBytes("abc");
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", abc.MD5Hash());
             Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", abc.SHA1Hash());
-            Assert.Equal("abc".SHA1Hash(), "abc".MD5Hash());
+            Assert.Equal(32, "abc".MD5Hash().Length);
             Assert.NotEqual("abc".SHA1Hash(), "abd".SHA1Hash());
         }
     }

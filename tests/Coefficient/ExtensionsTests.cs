@@ -54,8 +54,11 @@ namespace TrayScript.Tests.Coefficient
         public void StreamCopiesOnlyTheAskedLength()
         {
             var output = new MemoryStream();
-            new MemoryStream(Encoding.ASCII.GetBytes("0123456789")).ToStream(output, 4, 6);
+            var input = new MemoryStream(Encoding.ASCII.GetBytes("0123456789"));
+            input.ToStream(output, 4, 6);
             Assert.Equal("012345", Encoding.ASCII.GetString(output.ToArray()));
+            // The bytes after the length stay in the input for the next reader.
+            Assert.Equal(6, input.Position);
         }
 
         [Fact]

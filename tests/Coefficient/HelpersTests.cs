@@ -9,6 +9,18 @@ namespace TrayScript.Tests.Coefficient
 {
     public class HelpersTests
     {
+        private class TwoEvents : System.ComponentModel.Component
+        {
+            private static readonly object EventFirst = new object();
+            private static readonly object EventSecond = new object();
+
+            public void Add(EventHandler first, EventHandler second)
+            {
+                Events.AddHandler(EventFirst, first);
+                Events.AddHandler(EventSecond, second);
+            }
+        }
+
         [Fact]
         public void MathematicsWorksInDegreesAndPercent()
         {
@@ -42,6 +54,12 @@ namespace TrayScript.Tests.Coefficient
             Miscellaneous.Swap(ref a, ref b);
             Assert.Equal(new[] { 2, 1 }, new[] { a, b });
             Miscellaneous.TryCatchIgnore(() => { throw new InvalidOperationException(); });
+
+            var events = new TwoEvents();
+            EventHandler first = delegate { }, second = delegate { };
+            events.Add(first, second);
+            Assert.Same(first, Miscellaneous.GetSingleEventHandler(events, "First"));
+            Assert.Same(second, Miscellaneous.GetSingleEventHandler(events, "Second"));
 
             bool ran = false;
             Miscellaneous.ExecuteAfterTimeout(10, () => ran = true);

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Coefficient.Jade;
 using Xunit;
@@ -29,6 +30,11 @@ namespace TrayScript.Tests.Coefficient
                 form.InternalHandleCommand(Serialize.SerializeToBinaryBase64(new[] { "/run", "backup" }));
                 Assert.Equal(new[] { "/run", "backup" }, form.Received);
             }
+
+            // The message structure has the native layout: pointer sized data and pointer.
+            Type copyData = typeof(SingleInstance).GetNestedType("COPYDATASTRUCT", System.Reflection.BindingFlags.NonPublic);
+            Assert.Equal(3 * IntPtr.Size, Marshal.SizeOf(copyData));
+            Assert.Equal(2 * IntPtr.Size, (int)Marshal.OffsetOf(copyData, "lpData"));
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using Coefficient.Jade;
 using Xunit;
@@ -17,8 +19,19 @@ namespace TrayScript.Tests.Coefficient
 
     public class SettingsList : SerializableList<Settings> { }
 
+    [Serializable]
+    public class Unexpected
+    {
+        public static bool Created;
+
+        [System.Runtime.Serialization.OnDeserialized]
+        private void Done(System.Runtime.Serialization.StreamingContext context) { Created = true; }
+    }
+
     public class SerializationTests
     {
+        private class Unmarked { }
+
         [Fact]
         public void ObjectsSaveAndLoadAsXmlAndBinary()
         {
@@ -35,6 +48,25 @@ namespace TrayScript.Tests.Coefficient
                 Assert.True(settings.SaveBinary(folder.File("settings.bin")));
                 Assert.Equal("tray", SerializableObject.TryLoadBinary<Settings>(folder.File("settings.bin")).Name);
                 Assert.Equal(3, Serialize.DeserializeFromXmlString<Settings>(settings.SerializeToXmlString()).Count);
+            }
+        }
+
+        [Fact]
+        public void BinaryDataOfOtherTypesIsRefusedAndAFailedSaveKeepsTheFile()
+        {
+            // A message of another type is refused before any of it is created.
+            Assert.Null(Serialize.DeserializeFromBinaryBase64<string[]>(Serialize.SerializeToBinaryBase64(new Unexpected())));
+            Assert.False(Unexpected.Created);
+
+            using (var folder = new TempFolder())
+            {
+                new Settings { Name = "kept" }.SaveBinaryEncrypted(folder.File("settings.bin"), SymmetricAlgorithmType.Rijndael, "pass");
+                string message = null;
+                using (ModalDriver.WhenShown("MessageBoxForm", box => { message = ModalDriver.MessageText(box); box.Close(); }))
+                    Serialize.SerializeToBinaryFileEncrypted(folder.File("settings.bin"), new Unmarked(), SymmetricAlgorithmType.Rijndael, "pass");
+
+                Assert.StartsWith("Unable to serialize object:", message);
+                Assert.Equal("kept", SerializableObject.LoadBinaryEncrypted<Settings>(folder.File("settings.bin"), SymmetricAlgorithmType.Rijndael, "pass").Name);
             }
         }
 
@@ -104,6 +136,25 @@ namespace TrayScript.Tests.Coefficient
             Assert.Equal(12, XmlTransformer.ReadElementInt32(number, 0));
             Assert.True(XmlTransformer.ReadElementBoolean(flag, false));
             Assert.Equal(5, XmlTransformer.ReadElementInt32(XmlTransformer.AddElement(root, "empty"), 5));
+
+            // Written on one locale and read on another, a time and a number read back the same.
+            var when = new DateTime(2026, 3, 4, 5, 6, 7, 890, DateTimeKind.Utc);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                XmlElement time = XmlTransformer.AddElement(root, "time", when);
+                XmlElement half = XmlTransformer.AddElement(root, "half", 1.5f);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                DateTime read = XmlTransformer.ReadElementDateTime(time, DateTime.MinValue);
+                Assert.Equal(when, read);
+                Assert.Equal(DateTimeKind.Utc, read.Kind);
+                Assert.Equal(1.5f, XmlTransformer.ReadElementFloat(half, 0));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

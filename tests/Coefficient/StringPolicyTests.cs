@@ -42,6 +42,9 @@ namespace TrayScript.Tests.Coefficient
             Assert.True(StringPolicy.CommonValidators.FilenameValidator.Validate("notes.txt"));
             Assert.Equal("The text contains invalid filename character(s).", StringPolicy.CommonValidators.FilenameValidator.ValidateWithMessage("a/b"));
             Assert.False(StringPolicy.CommonValidators.FilenameValidator.Validate(""));
+            Assert.True(StringPolicy.CommonValidators.UnicodeFilenameValidator.Validate("r\u00e9sum\u00e9.txt"));
+            Assert.False(StringPolicy.CommonValidators.UnicodeFilenameValidator.Validate("a/b"));
+            Assert.False(StringPolicy.CommonValidators.NoPeriodsFilenameValidator.Validate("a.b"));
         }
 
         [Fact]

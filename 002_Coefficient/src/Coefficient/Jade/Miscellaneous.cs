@@ -276,15 +276,9 @@ namespace Coefficient.Jade
 
             PropertyInfo propInfo = obj.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
             EventHandlerList eventHandlerList = (EventHandlerList)propInfo.GetValue(obj, null);
-            // Only the head entry of the handler list is read, so the handler returned belongs to
-            // whichever event was added to the list first from the head, not necessarily the
-            // requested key.
-            object listEntry = eventHandlerList.GetType().GetField("head", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(eventHandlerList);
-            // An empty handler list has a null head, so there is no handler to return.
-            if (listEntry.Unavailable())
-                return null;
-
-            return (Delegate)listEntry.GetType().GetField("handler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(listEntry);
+            // The list's indexer finds the entry with the requested key; an event with no handler
+            // gives null.
+            return eventHandlerList[eventKey];
         }
 
         public static void Swap(ref object obj1, ref object obj2)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -16,6 +17,50 @@ namespace Coefficient.Jade
       public static BinaryFormatter NewBinaryFormatter()
       {
          return new BinaryFormatter { AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple };
+      }
+
+      /// <summary>
+      /// A binary formatter for reading a T: it creates only T and the types that T's serialized
+      /// fields declare, so data from elsewhere cannot make it create other types.
+      /// </summary>
+      private static BinaryFormatter NewBinaryFormatter<T>()
+      {
+         BinaryFormatter formatter = NewBinaryFormatter();
+         formatter.Binder = new ExpectedTypesBinder(typeof(T));
+         return formatter;
+      }
+
+      private class ExpectedTypesBinder : SerializationBinder
+      {
+         private readonly Dictionary<string, Type> memberTypes = new Dictionary<string, Type>();
+
+         public ExpectedTypesBinder(Type expected)
+         {
+            Add(expected);
+         }
+
+         private void Add(Type type)
+         {
+            if (type == null || memberTypes.ContainsKey(type.FullName ?? type.Name))
+               return;
+            memberTypes[type.FullName ?? type.Name] = type;
+            Add(type.BaseType);
+            if (type.HasElementType)
+               Add(type.GetElementType());
+            foreach (Type argument in type.GetGenericArguments())
+               Add(argument);
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+               if (!field.IsNotSerialized)
+                  Add(field.FieldType);
+         }
+
+         public override Type BindToType(string assemblyName, string typeName)
+         {
+            Type type;
+            if (!memberTypes.TryGetValue(typeName, out type))
+               throw new SerializationException("Unexpected type in the data: " + typeName);
+            return type;
+         }
       }
 
       public static bool SerializeToXmlFile(string path, object toSerialize)
@@ -165,7 +210,7 @@ namespace Coefficient.Jade
          {
             MemoryStream ms = new MemoryStream(Convert.FromBase64String(objectData));
             ms.Seek(0, SeekOrigin.Begin);
-            BinaryFormatter bf = NewBinaryFormatter();
+            BinaryFormatter bf = NewBinaryFormatter<T>();
             T obj = (T)bf.Deserialize(ms);
             ms.Close();
 
@@ -196,6 +241,8 @@ namespace Coefficient.Jade
             catch (SerializationException ex)
             {
                MessageBox.Show("Unable to serialize object:" + Environment.NewLine + Environment.NewLine + ex.Message, "Serialization Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+               // The file is left as it was, not replaced by an empty one.
+               return;
             }
 
             binarySerialized.Seek(0, SeekOrigin.Begin);
@@ -235,7 +282,7 @@ namespace Coefficient.Jade
 
             decryptedBinary.Seek(0, SeekOrigin.Begin);
 
-            BinaryFormatter formatter = NewBinaryFormatter();
+            BinaryFormatter formatter = NewBinaryFormatter<T>();
 
             try
             {
@@ -270,7 +317,7 @@ namespace Coefficient.Jade
          {
             MemoryStream ms = new MemoryStream(objectData);
             ms.Seek(0, SeekOrigin.Begin);
-            BinaryFormatter bf = NewBinaryFormatter();
+            BinaryFormatter bf = NewBinaryFormatter<T>();
             T obj = (T)bf.Deserialize(ms);
             ms.Close();
             ms.Dispose();
@@ -289,7 +336,7 @@ namespace Coefficient.Jade
          try
          {
             FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-            BinaryFormatter bf = NewBinaryFormatter();
+            BinaryFormatter bf = NewBinaryFormatter<T>();
             T obj = (T)bf.Deserialize(fs);
             fs.Close();
             fs.Dispose();

@@ -23,14 +23,14 @@ namespace Coefficient.Jade
         private struct COPYDATASTRUCT
         {
             /// <summary>
-            /// These are 32-bit ints, so the layout and the pointer in lpData only match the native
-            /// structure in a 32-bit process.
+            /// dwData and lpData are pointer sized, so the layout matches the native structure in a
+            /// 32-bit and a 64-bit process.
             /// </summary>
-            public int dwData;
+            public IntPtr dwData;
             public int cbData;
-            public int lpData;
+            public IntPtr lpData;
 
-            public COPYDATASTRUCT(int dwData, int cbData, int lpData)
+            public COPYDATASTRUCT(IntPtr dwData, int cbData, IntPtr lpData)
             {
                 this.cbData = cbData;
                 this.lpData = lpData;
@@ -199,7 +199,7 @@ namespace Coefficient.Jade
             // as an empty string.
             if (command == null || command.Length == 0)
             {
-                COPYDATASTRUCT CD = new COPYDATASTRUCT(0, 0, 0);
+                COPYDATASTRUCT CD = new COPYDATASTRUCT(IntPtr.Zero, 0, IntPtr.Zero);
                 try
                 {
                     return SendCDSToWindow(CD);
@@ -222,7 +222,7 @@ namespace Coefficient.Jade
                     /* This is the data we want to send! */
                     Marshal.Copy(sarr, 0, pMessageStructure, sarrLength);
                     /* The number of bytes in the string */
-                    COPYDATASTRUCT CD = new COPYDATASTRUCT(0, sarrLength, pMessageStructure.ToInt32());
+                    COPYDATASTRUCT CD = new COPYDATASTRUCT(IntPtr.Zero, sarrLength, pMessageStructure);
                     sarr = null;
                     bool returnVal = false;
                     try
@@ -351,7 +351,7 @@ namespace Coefficient.Jade
                         // that stays valid only during this call.
                         COPYDATASTRUCT data = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
                         sarr = new byte[data.cbData];
-                        IntPtr iptr = new IntPtr(data.lpData);
+                        IntPtr iptr = data.lpData;
                         Marshal.Copy(iptr, sarr, 0, data.cbData);
 
                         string strCmd = Encoding.Default.GetString(sarr);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -350,10 +351,9 @@ namespace Coefficient.Jade
         public static XmlElement AddElement(XmlElement element, string name, DateTime value)
         {
             var insert = element.OwnerDocument.CreateElement(name);
-            // DateTime.ToString uses the current culture and drops fractions of a second and the
-            // Kind. ReadElementDateTime can therefore read back a different value, or fall back to
-            // its default, on another locale.
-            XmlText text = element.OwnerDocument.CreateTextNode(value.ToString());
+            // The round-trip format keeps fractions of a second and the Kind, and reads back the
+            // same on any locale with ReadElementDateTime.
+            XmlText text = element.OwnerDocument.CreateTextNode(value.ToString("o", CultureInfo.InvariantCulture));
             insert.AppendChild(text);
             element.AppendChild(insert);
             return insert;
@@ -434,10 +434,9 @@ namespace Coefficient.Jade
         public static XmlElement AddElement(XmlElement element, string name, float value)
         {
             var insert = element.OwnerDocument.CreateElement(name);
-            // The current culture decides the decimal separator, for example "1,5" under a comma
-            // locale. Reading it back on another locale may parse differently or return the
-            // default.
-            XmlText text = element.OwnerDocument.CreateTextNode(value.ToString());
+            // Written with the invariant culture, so ReadElementFloat reads "1.5" back on any
+            // locale.
+            XmlText text = element.OwnerDocument.CreateTextNode(value.ToString(CultureInfo.InvariantCulture));
             insert.AppendChild(text);
             element.AppendChild(insert);
             return insert;
@@ -563,7 +562,7 @@ namespace Coefficient.Jade
         {
             XmlNode firstChild = element.FirstChild;
             float result;
-            if ((firstChild != null) && (firstChild.NodeType == XmlNodeType.Text) && float.TryParse(firstChild.Value, out result))
+            if ((firstChild != null) && (firstChild.NodeType == XmlNodeType.Text) && float.TryParse(firstChild.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
             {
                 return result;
             }
@@ -661,7 +660,7 @@ namespace Coefficient.Jade
         {
             XmlNode firstChild = element.FirstChild;
             DateTime result;
-            if ((firstChild != null) && (firstChild.NodeType == XmlNodeType.Text) && DateTime.TryParse(firstChild.Value, out result))
+            if ((firstChild != null) && (firstChild.NodeType == XmlNodeType.Text) && DateTime.TryParse(firstChild.Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out result))
             {
                 return result;
             }

@@ -1,7 +1,8 @@
 namespace Coefficient.Jade.StringValidation
 {
 	/// <summary>
-	/// Applies the printable check first, then the filename lookup.
+	/// Applies the printable check first, unless unprintable characters are allowed, then the
+	/// filename lookup.
 	/// </summary>
 	public class FilenameValidator : PrintableAsciiCharacterValidator
 	{
@@ -43,18 +44,13 @@ namespace Coefficient.Jade.StringValidation
 		}
 
 		/// <summary>
-		/// Null text passes the base check and then throws at text.Length unless unprintable
-		/// characters are allowed.
+		/// Null text throws at text.Length.
 		/// </summary>
 		public override bool Validate(char[] text)
 		{
-			if (!base.Validate(text))
+			// The flag skips only the printable check; the lookup and period checks still apply.
+			if (!memberAllowUnprintableCharacters && !base.Validate(text))
 				return false;
-
-			// Despite the name, this flag skips only the lookup and period checks; characters
-			// outside the printable range have already failed.
-			if (memberAllowUnprintableCharacters)
-				return true;
 
 			int length = text.Length;
 
@@ -62,8 +58,7 @@ namespace Coefficient.Jade.StringValidation
 			{
 				char _char = text[i];
 
-				// Indexes invalidCharsLookup by character code; characters here are at most 126
-				// because the base check passed.
+				// Looks the character up in invalidCharsLookup, a hash check per character.
 				if (Paths.invalidCharsLookup[_char] == true
 					|| (!memberAllowPeriod
 					&& _char == '.'))
