@@ -169,7 +169,8 @@ namespace Coefficient.Diamond
                     rect2.Width -= 2;
                     rect2.Height -= 2;
 
-                    e.Graphics.DrawRectangle(new Pen(BackColor), rect2);
+                    using (Pen backPen = new Pen(BackColor))
+                        e.Graphics.DrawRectangle(backPen, rect2);
 
                     ShrinkRectangle(ref rect, 2);
 

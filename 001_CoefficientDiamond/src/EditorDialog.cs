@@ -35,8 +35,8 @@ namespace Coefficient.Diamond
         }
 
         /// <summary>
-        /// This is raised before the footer sets the form's DialogResult and before any Close, so a
-        /// handler runs while the form is still open.
+        /// This is raised before the footer sets the form's DialogResult and closes it, which it
+        /// does only when CancelClosesWindow is set, so a handler runs while the form is open.
         /// </summary>
         [Description("Fires when the cancel button is hit.")]
         public event EventHandler CancelClicked;
@@ -338,12 +338,11 @@ namespace Coefficient.Diamond
             // A FindForm failure is ignored; without a form, the click only raises the event.
             try { frm = FindForm(); }
             catch (Exception) { }
-            if (frm != null)
+            if (frm != null && memberCancelClosesWindow)
             {
-                // This is set before the optional Close, so whoever shows the dialog reads Cancel.
+                // Setting the result closes a modal dialog, and whoever shows it reads Cancel.
                 frm.DialogResult = DialogResult.Cancel;
-                if (memberCancelClosesWindow)
-                    frm.Close();
+                frm.Close();
             }
         }
 

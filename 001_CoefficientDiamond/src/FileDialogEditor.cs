@@ -182,10 +182,12 @@ namespace Coefficient.Diamond
                     if (attribute.checkFileExistsSet)
                         openFileDialog1.CheckFileExists = attribute.CheckFileExists;
 
-                    // An empty box leaves the dialog's default folder; otherwise it starts in the
-                    // folder of the current text.
+                    // An empty box, or text that is no single path, such as several quoted names,
+                    // leaves the dialog's default folder; otherwise it starts in the folder of the
+                    // current text.
                     if (path.TextLength > 0)
-                        openFileDialog1.InitialDirectory = Path.GetDirectoryName(path.Text);
+                        try { openFileDialog1.InitialDirectory = Path.GetDirectoryName(path.Text); }
+                        catch (ArgumentException) { }
 
                     // Only the save dialog is pre-filled with the current name.
                     openFileDialog1.FileName = path.Text;
@@ -216,7 +218,8 @@ namespace Coefficient.Diamond
                         openFileDialog1.CheckFileExists = attribute.CheckFileExists;
 
                     if (path.TextLength > 0)
-                        openFileDialog1.InitialDirectory = Path.GetDirectoryName(path.Text);
+                        try { openFileDialog1.InitialDirectory = Path.GetDirectoryName(path.Text); }
+                        catch (ArgumentException) { }
 
                     if (openFileDialog1.ShowDialog() == DialogResult.OK)
                     {

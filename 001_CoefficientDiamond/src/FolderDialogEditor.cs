@@ -150,10 +150,10 @@ namespace Coefficient.Diamond
         {
             if (files != null && files.Count > 0)
             {
-                // Only the first dropped item is used, and GetDirectoryName gives its parent. For
-                // example, C:\Temp\a.txt gives C:\Temp, and a dropped folder C:\Temp\sub also
-                // gives C:\Temp.
-                path.Text = Path.GetDirectoryName(files[0]);
+                // Only the first dropped item is used: a folder as it is, a file gives its folder.
+                // For example, C:\Temp\a.txt gives C:\Temp, and a dropped folder C:\Temp\sub
+                // gives C:\Temp\sub.
+                path.Text = Directory.Exists(files[0]) ? files[0] : Path.GetDirectoryName(files[0]);
             }
         }
 

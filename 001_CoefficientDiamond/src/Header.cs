@@ -126,9 +126,9 @@ namespace Coefficient.Diamond
             else
             {
                 // With an image the text shifts right by the picture width. For a 48-pixel image
-                // the title starts at 65 and the description at 73.
+                // the title starts at 65 and the description at 73, leaving 9 pixels on the right.
                 this.title.Location = new Point(17 + this.picture.Width, 7);
-                this.description.SetBounds(25 + this.picture.Width, 27, this.ClientSize.Width - (25 + this.picture.Width), 28);
+                this.description.SetBounds(25 + this.picture.Width, 27, this.ClientSize.Width - (34 + this.picture.Width), 28);
             }
             if (string.IsNullOrWhiteSpace(memberDescription))
                 description.Visible = false;

@@ -62,6 +62,7 @@ namespace Coefficient.Diamond
         {
             // The height is forced back to 2 after every resize, so only the width can be changed.
             this.Height = 2;
+            base.OnResize(e);
         }
 
         #endregion

@@ -250,11 +250,12 @@ namespace Coefficient.Diamond
                 fileDlg.Filter = "All Supported Formats|*.jpg;*.png;*.bmp;*.jpeg;*.gif|JPEG Files (*.jpg, *.jpeg)|*.jpg;*.jpeg|Portable Network Graphics Files (*.png)|*.png|Bitmap Files (*.bmp)|*.bmp|Graphics Interchange Format Files (*.gif)|*.gif|All Files (*.*)|*";
                 fileDlg.Multiselect = false;
 
-                // The placeholder and an empty box are not paths, so no starting folder is set for
-                // them.
+                // The placeholder, an empty box and text with characters no path may hold are not
+                // paths, so no starting folder is set for them.
                 if (imagePath.Text != "(Image)" && imagePath.TextLength > 0)
                 {
-                    fileDlg.InitialDirectory = System.IO.Path.GetDirectoryName(imagePath.Text);
+                    try { fileDlg.InitialDirectory = System.IO.Path.GetDirectoryName(imagePath.Text); }
+                    catch (ArgumentException) { }
                 }
 
                 if (fileDlg.ShowDialog() == DialogResult.OK)

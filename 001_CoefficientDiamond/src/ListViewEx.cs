@@ -474,8 +474,11 @@ namespace Coefficient.Diamond
         {
             // BeginUpdate and EndUpdate suppress repainting while several items move.
             this.BeginUpdate();
-            foreach (ListViewItem item in SelectedItems)
-                this.MoveItemUp(item);
+            // The topmost item moves first, and an item right below a selected item that stayed
+            // put stays too, so a selected block at the top keeps its order.
+            foreach (ListViewItem item in SelectedItems.Cast<ListViewItem>().ToList())
+                if (item.Index == 0 || !this.Items[item.Index - 1].Selected)
+                    this.MoveItemUp(item);
             EndUpdate();
         }
         /// <summary>
@@ -565,6 +568,8 @@ namespace Coefficient.Diamond
             // The loaded list replaces the current one before any column is touched.
             this.headers = SerializableList<ListViewHeader>.LoadFromXmlString<SerializableList<ListViewHeader>>(headers);
             this.updating = true;
+            try
+            {
                 // Saved entries are matched to columns by position. Entries beyond the column
                 // count are skipped, and columns without an entry keep their width and order. If
                 // several entries are active, the last one wins.
@@ -594,8 +599,13 @@ namespace Coefficient.Diamond
                         if (memberAutoSort)
                             this.SortByColumn(activeIndex, active.SortOrder);
                 }
+            }
+            finally
+            {
+                // Reset even when a saved entry is refused, so later changes are recorded again.
                 this.updating = false;
-            
+            }
+
         }
         /// <summary>
         /// Updates the headers definition.
@@ -889,8 +899,8 @@ namespace Coefficient.Diamond
             if (!this.DesignMode && this.SmallImageListNoAlpha != null && System.Windows.Forms.Application.RenderWithVisualStyles == false)
                 this.SmallImageList = this.SmallImageListNoAlpha;
             
-            // The > 0 test excludes column 0, so this default sort runs only for a later column.
-            if (!this.DesignMode && this.AutoSort && this.AutoSortDefaultColumnIndex > 0
+            // Any existing column, the first included, gets the default sort.
+            if (!this.DesignMode && this.AutoSort && this.AutoSortDefaultColumnIndex >= 0
                 && this.AutoSortDefaultColumnIndex < this.Columns.Count)
                 this.SortByColumn(this.AutoSortDefaultColumnIndex, this.AutoSortDefaultSortOrder);
         }
@@ -1050,10 +1060,11 @@ namespace Coefficient.Diamond
 
             int intX, intY;
 
+            // Text that does not parse comes first in either order, and two such texts are equal.
             if (!int.TryParse(valX, out intX))
-                return -1;
+                return int.TryParse(valY, out intY) ? -1 : 0;
             if (!int.TryParse(valY, out intY))
-                return -1;
+                return 1;
 
             if (order == SortOrder.Ascending)
                 return intX.CompareTo(intY);
@@ -1099,10 +1110,11 @@ namespace Coefficient.Diamond
 
             DateTime intX, intY;
 
+            // Text that does not parse comes first in either order, and two such texts are equal.
             if (!DateTime.TryParse(valX, out intX))
-                return -1;
+                return DateTime.TryParse(valY, out intY) ? -1 : 0;
             if (!DateTime.TryParse(valY, out intY))
-                return -1;
+                return 1;
 
             if (order == SortOrder.Ascending)
                 return intX.CompareTo(intY);
@@ -1147,10 +1159,11 @@ namespace Coefficient.Diamond
             string valY = itemY.SubItems[column].Text;
             double intX, intY;
 
+            // Text that does not parse comes first in either order, and two such texts are equal.
             if (!double.TryParse(valX, out intX))
-                return -1;
+                return double.TryParse(valY, out intY) ? -1 : 0;
             if (!double.TryParse(valY, out intY))
-                return -1;
+                return 1;
 
             if (order == SortOrder.Ascending)
                 return intX.CompareTo(intY);

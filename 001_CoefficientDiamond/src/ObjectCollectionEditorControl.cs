@@ -1345,9 +1345,6 @@ namespace Coefficient.Diamond
     /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		protected override void OnLoad(EventArgs e)
 		{
-      // Set the column sort after the load finishes
-      this.SetColumnSort();
-
 			// Set initial state 
 			this.OnSelectionChanged(this.objectList.SelectedItems.Cast<ListViewItem>().ToList());
 
@@ -1360,6 +1357,12 @@ namespace Coefficient.Diamond
 			// From here on SetColumnSort applies sorting and SaveSettings may persist the column
 			// layout.
 			this.hasLoaded = true;
+
+      // Set the column sort after the load finishes
+      this.SetColumnSort();
+
+			// Raises Load for the host once the control is ready.
+			base.OnLoad(e);
 		}
 
     /// <summary>
@@ -1602,7 +1605,8 @@ namespace Coefficient.Diamond
         return;
       }
 
-      switch (this.memberColumnSorting)
+      // The attribute's option wins over ColumnSorting, as it does for the buttons.
+      switch (this.memberColumnSortingFromAttribute.HasValue ? this.memberColumnSortingFromAttribute.Value : this.memberColumnSorting)
       {
           // Sort code, look below
         case ColumnSortingOptions.SortBySortDataType:

@@ -14,9 +14,13 @@ namespace Coefficient.Diamond {
 
         /// <summary>
         /// Items are disposed before the group box so each item releases its own controls first.
-        /// Clearing the reference makes a repeated call skip it.
+        /// Clearing the reference makes a repeated call skip it. The finalizer leaves the items and
+        /// the group box alone: they belong to the UI thread and may still be in use.
         /// </summary>
         protected virtual void Dispose(bool disposing) {
+            if (!disposing) {
+                return;
+            }
             foreach (var item in Items) {
                 item.Dispose();
             }

@@ -67,6 +67,11 @@ namespace Coefficient.Diamond {
         }
 
         protected virtual void Dispose(bool disposing) {
+            // The finalizer leaves the controls alone: they belong to the UI thread and may still
+            // be in use.
+            if (!disposing) {
+                return;
+            }
             // CleanUp runs before EditControl is disposed, so it still gets a live control.
             // Nulling each control makes a repeated Dispose do nothing more.
             if (CleanUp != null && EditControl != null) {

@@ -104,6 +104,12 @@ namespace TrayScript.Tests.Diamond
                 Assert.Equal(new[] { "a", "c", "new" }, rows.Select(row => row.Name));
                 Assert.Equal(3, list.Items.Count);
 
+                // A selected block at the top stays as it is.
+                list.Items[0].Selected = true;
+                list.Items[1].Selected = true;
+                editor.MoveUp();
+                Assert.Equal(new[] { "a", "c", "new" }, rows.Select(row => row.Name));
+
                 Assert.Equal(new[] { ObjectUpdatedType.Loaded, ObjectUpdatedType.Loaded, ObjectUpdatedType.Loaded, ObjectUpdatedType.Added, ObjectUpdatedType.Edited }, updates.ToArray());
             }
         }
@@ -159,6 +165,14 @@ namespace TrayScript.Tests.Diamond
 
                 sortByColumn.Invoke(list, new object[] { 0, SortOrder.Ascending });
                 Assert.Equal(new[] { "[a]", "[b]", "[c]" }, Column(list, 0));
+
+                // Cells that are no number come first in either order.
+                list.Items.Add(new ListViewItem(new[] { "[d]", "" }));
+                list.Items.Add(new ListViewItem(new[] { "[e]", "-" }));
+                sortByColumn.Invoke(list, new object[] { 1, SortOrder.Ascending });
+                Assert.Equal(new[] { "5", "40", "100" }, Column(list, 1).Skip(2));
+                sortByColumn.Invoke(list, new object[] { 1, SortOrder.Descending });
+                Assert.Equal(new[] { "100", "40", "5" }, Column(list, 1).Skip(2));
             }
         }
 

@@ -123,6 +123,46 @@ namespace TrayScript.Tests.Diamond
         }
 
         [Fact]
+        public void CancelKeepsTheWindowOpenWhenTheFooterSaysSo()
+        {
+            Type footerType = typeof(ObjectEditorDialog).Assembly.GetType("Coefficient.Diamond.Footer");
+            using (var form = new Form())
+            {
+                var footer = (Control)Activator.CreateInstance(footerType, true);
+                footerType.GetProperty("CancelClosesWindow").SetValue(footer, false);
+                form.Controls.Add(footer);
+                ModalDriver.WhenShown("Form", shown =>
+                {
+                    ModalDriver.Find<Button>(shown, "cancel").PerformClick();
+                    ModalDriver.WhenShown("Form", again => again.DialogResult = DialogResult.Abort);
+                });
+
+                Assert.Equal(DialogResult.Abort, form.ShowDialog());
+            }
+        }
+
+        [Fact]
+        public void TheFinalizerLeavesTheEditorControlsAlone()
+        {
+            System.Reflection.Assembly diamond = typeof(ObjectEditorDialog).Assembly;
+            object item = Activator.CreateInstance(diamond.GetType("Coefficient.Diamond.ObjectEditorItem"), true);
+            object grouping = Activator.CreateInstance(diamond.GetType("Coefficient.Diamond.ObjectEditorGrouping"), true);
+            var label = new Label();
+            var box = new GroupBox();
+            item.GetType().GetField("LabelControl").SetValue(item, label);
+            grouping.GetType().GetField("GroupBoxControl").SetValue(grouping, box);
+            ((IList)grouping.GetType().GetField("Items").GetValue(grouping)).Add(item);
+
+            grouping.GetType().GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grouping, new object[] { false });
+            Assert.False(label.IsDisposed);
+            Assert.False(box.IsDisposed);
+
+            ((IDisposable)grouping).Dispose();
+            Assert.True(label.IsDisposed);
+            Assert.True(box.IsDisposed);
+        }
+
+        [Fact]
         public void ARefusedValueKeepsTheDialogOpen()
         {
             var person = new Person();
