@@ -41,6 +41,7 @@ namespace Coefficient.Onyx
             this.file.ReadOnly = true;
             this.file.Size = new System.Drawing.Size(552, 20);
             this.file.TabIndex = 4;
+            this.file.TextChanged += new System.EventHandler(this.file_TextChanged);
             // 
             // selectFolder
             // 

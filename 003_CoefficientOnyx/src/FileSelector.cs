@@ -20,8 +20,8 @@ namespace Coefficient.Onyx
         }
 
         /// <summary>
-        /// Starts empty, never null by default. Only the SelectedFile setter and an accepted dialog
-        /// change this field.
+        /// Starts empty, never null by default. The SelectedFile setter, an accepted dialog and text
+        /// typed into the box change this field.
         /// </summary>
         private string memberSelectedFile = string.Empty;
         private string memberTitle = "Select a file";
@@ -112,7 +112,7 @@ namespace Coefficient.Onyx
         {
             get
             {
-                // Writing to this box's Text directly changes what is shown but not SelectedFile.
+                // Writing to this box's Text directly, as typing does, changes SelectedFile too.
                 return file;
             }
         }
@@ -156,8 +156,19 @@ namespace Coefficient.Onyx
             // after both the field and the box hold the new path.
             if (openFile.ShowDialog() == DialogResult.OK)
             {
-                file.Text = openFile.FileName;
                 memberSelectedFile = openFile.FileName;
+                file.Text = openFile.FileName;
+                OnFileSelected();
+            }
+        }
+
+        void file_TextChanged(object sender, EventArgs e)
+        {
+            // Text typed into the box, when it is not read only, is a new selection; the setter
+            // and the dialog store their value first, so they raise no event here.
+            if (file.Text != (memberSelectedFile ?? string.Empty))
+            {
+                memberSelectedFile = file.Text;
                 OnFileSelected();
             }
         }

@@ -46,6 +46,7 @@ namespace Coefficient.Onyx
             this.folder.ReadOnly = true;
             this.folder.Size = new System.Drawing.Size(552, 20);
             this.folder.TabIndex = 4;
+            this.folder.TextChanged += new System.EventHandler(this.folder_TextChanged);
 
             this.selectFolder.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.selectFolder.Image = ((System.Drawing.Image)(resources.GetObject("selectFolder.Image")));
@@ -101,7 +102,7 @@ namespace Coefficient.Onyx
             set
             {
                 // The field and the text box are set together. Setting the path here never raises
-                // FolderSelected; only a confirmed browse does.
+                // FolderSelected; only a confirmed browse or typed text does.
                 memberSelectedPath = value;
                 folder.Text = value;
             }
@@ -115,7 +116,7 @@ namespace Coefficient.Onyx
         public bool ReadOnly
         {
             // This passes straight through to the inner text box, which InitializeComponent makes
-            // read-only. Typing into it does not update SelectedPath.
+            // read-only. Typing into it, once it is not, updates SelectedPath.
             get
             {
                 return folder.ReadOnly;
@@ -148,7 +149,7 @@ namespace Coefficient.Onyx
         [Browsable(false)]
         public TextBoxBase TextControl
         {
-            // This returns the inner text box itself, so setting its Text bypasses SelectedPath.
+            // This returns the inner text box itself; setting its Text changes SelectedPath too.
             get
             {
                 return folder;
@@ -167,8 +168,19 @@ namespace Coefficient.Onyx
             {
                 // The text box and the field are updated before the event is raised, so handlers
                 // read the new path.
-                folder.Text = folderBrowser.SelectedPath;
                 memberSelectedPath = folderBrowser.SelectedPath;
+                folder.Text = folderBrowser.SelectedPath;
+                OnFolderSelected();
+            }
+        }
+
+        private void folder_TextChanged(object sender, EventArgs e)
+        {
+            // Text typed into the box, when it is not read only, is a new selection; the setter
+            // and the browse store their value first, so they raise no event here.
+            if (folder.Text != (memberSelectedPath ?? string.Empty))
+            {
+                memberSelectedPath = folder.Text;
                 OnFolderSelected();
             }
         }

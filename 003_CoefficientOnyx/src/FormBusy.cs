@@ -12,6 +12,7 @@ namespace Coefficient.Onyx
         private Header header;
         private Label status;
         Action<Action<string>> callback;
+        internal System.Runtime.ExceptionServices.ExceptionDispatchInfo Error;
 
         public FormBusy(string applicationName,string operationName,Action<Action<string>> callback)
         {
@@ -88,7 +89,16 @@ namespace Coefficient.Onyx
         public void ThreadStart(object item)
         {
             Action<Action<string>> item2 = (Action<Action<string>>)item;
-            item2.Invoke(SetStatus);
+            // A failure of the callback is kept for BusyDialog to throw on the caller's thread,
+            // and the dialog closes as it does after success.
+            try
+            {
+                item2.Invoke(SetStatus);
+            }
+            catch (Exception error)
+            {
+                Error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error);
+            }
             // Once the callback returns, Close is marshalled to the UI thread, and that ends the
             // ShowDialog call in BusyDialog.
             Invoke(new MethodInvoker(() => this.Close()));

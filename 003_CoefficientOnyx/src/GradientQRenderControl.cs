@@ -25,10 +25,14 @@ namespace Coefficient.Onyx
 		{
 			base.Render(graphics);
 			
-			// The test brush and its three-entry blend are prepared after the base render.
-			LinearGradientBrush testBrush = new LinearGradientBrush(new Point(10,10), new Point(10,10), Color.Black, Color.White);
+			// The test brush and its three-entry blend are prepared after the base render; a brush
+			// needs two different points, and a blend runs from position 0 to 1.
+			LinearGradientBrush testBrush = new LinearGradientBrush(new Point(0,0), new Point(10,10), Color.Black, Color.White);
 			ColorBlend clrBlend = new ColorBlend(3);
+			clrBlend.Colors = new[] { Color.Black, Color.Gray, Color.White };
+			clrBlend.Positions = new[] { 0f, 0.5f, 1f };
 			testBrush.InterpolationColors = clrBlend;
+			testBrush.Dispose();
 		}
 	}
 }

@@ -71,8 +71,9 @@ namespace Coefficient.Onyx
             {
                 popupWindow.Show();
             }
-            else
+            else if (memberImageList != null)
             {
+                // Without an ImageList there is nothing to pick, so no popup opens.
                 // Location is relative to the parent, so the parent converts it to screen
                 // coordinates. Adding Height puts the popup under the button's bottom edge.
                 Point screenPoint = Parent.PointToScreen(Location);

@@ -31,11 +31,11 @@ namespace Coefficient.Onyx
                 button.Image = images.Images[i];
                 icons.Items.Add(button);
             }
-            // Assumes 12 icons per row and 24 pixels per row. For 30 icons, 3 rows give a height
-            // of icons.Top * 2 + 72.
+            // Assumes 12 icons per row and 24 pixels per row, inside the panel's inset on each
+            // side. For 30 icons, 3 rows give a height of backPanel.Top * 2 + 72.
             int rows= (int)Math.Ceiling(images.Images.Count/12.0);
             this.Width = 287;
-            this.Height = icons.Top * 2 + (rows * 24);
+            this.Height = backPanel.Top * 2 + (rows * 24);
             this.Location = screenLocation;
         }
         [System.ComponentModel.Browsable(false)]

@@ -7,8 +7,9 @@ namespace Coefficient.Onyx
         {
             get
             {
-                // The designer allows only vertical resizing and moving, so the width stays fixed.
-                return SelectionRules.TopSizeable | SelectionRules.BottomSizeable | SelectionRules.Moveable;
+                // The designer allows only vertical resizing and moving, so the width stays fixed;
+                // Visible draws the selection frame and grab handles.
+                return SelectionRules.Visible | SelectionRules.TopSizeable | SelectionRules.BottomSizeable | SelectionRules.Moveable;
             }
         }
     }

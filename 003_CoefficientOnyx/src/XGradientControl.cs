@@ -13,9 +13,13 @@ namespace Coefficient.Onyx
         public override void Render(Graphics graphics, Rectangle area)
         {
             base.Render(graphics, area);
-            var br = new LinearGradientBrush(new Point(10, 10), new Point(10, 10), Color.Black, Color.White);
+            // A brush needs two different points, and a blend runs from position 0 to 1.
+            var br = new LinearGradientBrush(new Point(0, 0), new Point(10, 10), Color.Black, Color.White);
             ColorBlend cb = new ColorBlend(3);
+            cb.Colors = new[] { Color.Black, Color.Gray, Color.White };
+            cb.Positions = new[] { 0f, 0.5f, 1f };
             br.InterpolationColors = cb;
+            br.Dispose();
         }
     }
 }

@@ -63,8 +63,8 @@ namespace Coefficient.Onyx
 			UpdateRectangle();
 		}
 		/// <summary>
-		/// Bounds are the points' box grown by ceil(pen width) + 1. For pen width 1 with points
-		/// (10,10) and (50,30), the result is (8, 8, 42, 22).
+		/// Bounds are the points' box grown by ceil(pen width) + 1 on each side. For pen width 1
+		/// with points (10,10) and (50,30), the result is (8, 8, 44, 24).
 		/// </summary>
 		private void UpdateRectangle()
 		{
@@ -76,7 +76,7 @@ namespace Coefficient.Onyx
 			int weight = (int)Math.Ceiling( foreColorPen.Width ) + 1;
 
 			// create rectangle
-			this.Rectangle = new Rectangle ( left - weight, top - weight, right - left + weight, bottom - top + weight );
+			this.Rectangle = new Rectangle ( left - weight, top - weight, right - left + weight * 2, bottom - top + weight * 2 );
 			this.Refresh();
 		}
 		#endregion

@@ -44,7 +44,8 @@ namespace Coefficient.Onyx
                 }
                 else
                 {
-                    graphics.DrawRectangle(foreColorPen, area);
+                    // One pixel in from the right and bottom, so the outline stays inside the area.
+                    graphics.DrawRectangle(foreColorPen, area.X, area.Y, area.Width - 1, area.Height - 1);
                 }
             }
         }

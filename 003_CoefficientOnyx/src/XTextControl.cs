@@ -34,13 +34,13 @@ namespace Coefficient.Onyx
 		}
 		public StringAlignment HorizontalAlign
 		{
-			get{ return format.LineAlignment; }
-			set{ format.LineAlignment = value; }
+			get{ return format.Alignment; }
+			set{ format.Alignment = value; }
 		}
 		public StringAlignment VerticalAlign
 		{
-			get{ return format.Alignment; }
-			set{ format.Alignment = value; }
+			get{ return format.LineAlignment; }
+			set{ format.LineAlignment = value; }
 		}
 		#endregion
 		#region Rendering

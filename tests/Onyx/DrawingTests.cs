@@ -63,6 +63,40 @@ namespace TrayScript.Tests.Onyx
         }
 
         [Fact]
+        public void ControlsDrawWhereTheirSettingsSay()
+        {
+            using (var surface = new XSurface { Size = new Size(100, 100) })
+            using (var bitmap = new Bitmap(100, 100))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                surface.XControls.Add(new XRectangleControl(new Rectangle(0, 0, 50, 50)) { Filled = false, ForeColor = Color.Red });
+                surface.XControls.Add(new XTextControl { Rectangle = new Rectangle(50, 0, 50, 50), Text = "W", HorizontalAlign = StringAlignment.Far, VerticalAlign = StringAlignment.Near, ForeColor = Color.Blue });
+                surface.XControls.Add(new XGradientControl { Rectangle = new Rectangle(0, 50, 50, 50), BackColor = Color.Green });
+                var line = new XLineControl(new Point(60, 60), new Point(90, 90));
+                Assert.Equal(new Rectangle(58, 58, 34, 34), line.Rectangle);
+
+                surface.RenderSection(graphics, new Rectangle(0, 0, 100, 100));
+                // The outline's right and bottom edges lie inside the control.
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(49, 25).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(25, 49).ToArgb());
+                // Far horizontally and near vertically puts the text at the top right.
+                var text = Enumerable.Range(50, 50).SelectMany(x => Enumerable.Range(0, 50).Select(y => new Point(x, y))).Where(p => bitmap.GetPixel(p.X, p.Y).A > 0).ToList();
+                Assert.NotEmpty(text);
+                Assert.All(text, p => Assert.True(p.X >= 75 && p.Y < 25));
+                Assert.Equal(Color.Green.ToArgb(), bitmap.GetPixel(25, 75).ToArgb());
+            }
+
+            using (var surface = new QRenderSurface())
+            using (var bitmap = new Bitmap(50, 50))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                surface.QRenderControls.Add(new GradientQRenderControl { Location = new Point(10, 10), Size = new Size(20, 20), BackColor = Color.Green });
+                surface.RenderSection(graphics, new Rectangle(0, 0, 50, 50));
+                Assert.Equal(Color.Green.ToArgb(), bitmap.GetPixel(20, 20).ToArgb());
+            }
+        }
+
+        [Fact]
         public void GraphicsHelperFindsEdgesAndReplacesColours()
         {
             using (var bitmap = new Bitmap(20, 20))

@@ -58,6 +58,8 @@ namespace TrayScript.Tests.Onyx
                 Application.DoEvents();
                 Form popup = Application.OpenForms.OfType<IconPopup>().Single();
                 var strip = (ToolStrip)popup.Controls.Find("icons", true).Single();
+                // One row of icons inside the five-pixel inset above and below.
+                Assert.Equal(5 * 2 + 24, popup.Height);
                 ModalDriver.Raise(strip, "OnItemClicked", new ToolStripItemClickedEventArgs(strip.Items[1]));
                 Application.DoEvents();
                 Assert.Equal(1, icons.SelectedIconIndex);
@@ -65,8 +67,21 @@ namespace TrayScript.Tests.Onyx
                 icons.SelectedIconIndex = 5;
                 Assert.Null(icons.Image);
 
+                // Without images there is nothing to pick and no popup.
+                var empty = new IconPicker();
+                form.Controls.Add(empty);
+                empty.ShowPopup();
+                Assert.Empty(Application.OpenForms.OfType<IconPopup>());
+
+                int selections = 0;
+                files.FileSelected += (sender, e) => selections++;
                 files.SelectedFile = "/tmp/a.txt";
                 Assert.Equal("/tmp/a.txt", files.TextControl.Text);
+                // Text typed into a box that is not read only is the new selection.
+                files.ReadOnly = false;
+                files.TextControl.Text = "/tmp/b.txt";
+                Assert.Equal("/tmp/b.txt", files.SelectedFile);
+                Assert.Equal(1, selections);
                 folders.SelectedPath = "/tmp";
                 Assert.Equal("/tmp", folders.TextControl.Text);
                 folders.Description = "Where the scripts are";

@@ -70,6 +70,10 @@ namespace TrayScript.Tests.Onyx
             Assert.Equal("Half way", status);
             Assert.Equal("Tray", title);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form.Name == "FormBusy");
+
+            // A failing callback closes the dialog and its exception reaches the caller.
+            Assert.Throws<InvalidOperationException>(() => BusyDialog.Show("Tray", "Saving", setStatus => { throw new InvalidOperationException(); }));
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form.Name == "FormBusy");
         }
 
         [Fact]
