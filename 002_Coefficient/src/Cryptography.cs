@@ -29,7 +29,7 @@ public static class Cryptography
   public static string MD5Hash(this string text, Guid salt)
   {
     MD5CryptoServiceProvider csp = new MD5CryptoServiceProvider();
-    csp.ComputeHash(Encoding.ASCII.GetBytes(salt.ToString() + text));
+    csp.ComputeHash(Encoding.UTF8.GetBytes(salt.ToString() + text));
     return HashToString(csp);
   }
 
@@ -90,7 +90,7 @@ public static class Cryptography
   public static string SHA1Hash(this string text, Guid salt)
   {
     SHA1CryptoServiceProvider csp = new SHA1CryptoServiceProvider();
-    csp.ComputeHash(Encoding.ASCII.GetBytes(salt.ToString() + text));
+    csp.ComputeHash(Encoding.UTF8.GetBytes(salt.ToString() + text));
     return HashToString(csp);
   }
 

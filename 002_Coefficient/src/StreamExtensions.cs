@@ -25,7 +25,8 @@ public static class StreamExtensions {
     /// <param name="input">The current stream instance.</param>
     /// <param name="output">The target stream to copy to.</param>
     public static void ToStream( this Stream input, Stream output ) {
-        ToStream( input, output, 32768, (int)input.Length );
+        // Copies to the end of the input, however long it is.
+        input.CopyTo( output, 32768 );
     }
 
 }

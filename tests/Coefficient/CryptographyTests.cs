@@ -34,6 +34,9 @@ namespace TrayScript.Tests.Coefficient
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", abc.MD5Hash());
             Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", abc.SHA1Hash());
             Assert.Equal(32, "abc".MD5Hash().Length);
+            // Letters beyond ASCII are hashed as themselves.
+            Assert.NotEqual("\u00e9".SHA1Hash(), "\u00e8".SHA1Hash());
+            Assert.NotEqual("\u00e9".MD5Hash(), "\u00e8".MD5Hash());
             Assert.NotEqual("abc".SHA1Hash(), "abd".SHA1Hash());
         }
     }

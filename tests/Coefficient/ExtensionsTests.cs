@@ -50,6 +50,13 @@ namespace TrayScript.Tests.Coefficient
             Assert.Equal(new Rectangle(0, 0, 4, 4), RectangleExtensions.NormalizeRectangleFromPoints(new Point(4, 4), new Point(0, 0)));
         }
 
+        private class LongStream : MemoryStream
+        {
+            public LongStream(byte[] data) : base(data) { }
+
+            public override long Length { get { return 3L << 30; } }
+        }
+
         [Fact]
         public void StreamCopiesOnlyTheAskedLength()
         {
@@ -59,6 +66,11 @@ namespace TrayScript.Tests.Coefficient
             Assert.Equal("012345", Encoding.ASCII.GetString(output.ToArray()));
             // The bytes after the length stay in the input for the next reader.
             Assert.Equal(6, input.Position);
+
+            // A stream longer than an int can count is copied to its end.
+            var whole = new MemoryStream();
+            new LongStream(Encoding.ASCII.GetBytes("0123456789")).ToStream(whole);
+            Assert.Equal("0123456789", Encoding.ASCII.GetString(whole.ToArray()));
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace TrayScript.Tests.Coefficient
             {
                 File.WriteAllText(folder.File("full.txt"), "x");
                 File.WriteAllText(folder.File("empty.txt"), "");
-                File.WriteAllText(folder.File("locked.txt"), "");
+                File.WriteAllText(folder.File("locked.txt"), "x");
                 new FileInfo(folder.File("locked.txt")).IsReadOnly = true;
 
                 Assert.Equal(CheckFileResult.OK, Paths.CheckFile(folder.File("full.txt")));

@@ -20,6 +20,12 @@ namespace TrayScript.Tests.Coefficient
     public class SettingsList : SerializableList<Settings> { }
 
     [Serializable]
+    public class Unsaveable : SerializableObject
+    {
+        public object Part = new System.Windows.Forms.Timer();
+    }
+
+    [Serializable]
     public class Unexpected
     {
         public static bool Created;
@@ -67,6 +73,11 @@ namespace TrayScript.Tests.Coefficient
 
                 Assert.StartsWith("Unable to serialize object:", message);
                 Assert.Equal("kept", SerializableObject.LoadBinaryEncrypted<Settings>(folder.File("settings.bin"), SymmetricAlgorithmType.Rijndael, "pass").Name);
+
+                new Settings { Name = "kept" }.SaveBinary(folder.File("settings.txt"));
+                using (ModalDriver.WhenShown("MessageBoxForm", box => box.Close()))
+                    Assert.False(new Unsaveable().SaveBinary(folder.File("settings.txt")));
+                Assert.Equal("kept", SerializableObject.LoadBinary<Settings>(folder.File("settings.txt")).Name);
             }
         }
 
@@ -82,6 +93,14 @@ namespace TrayScript.Tests.Coefficient
                 File.WriteAllText(folder.File("broken.xml"), "<Settings><Name>");
                 Assert.Equal("default", SerializableObject.TryLoad<Settings>(folder.File("broken.xml")).Name);
                 Assert.Equal("default", SerializableObject.TryLoadBinary<Settings>(folder.File("broken.xml")).Name);
+                Settings encrypted = SerializableObject.TryLoadBinaryEncrypted<Settings>(folder.File("none.bin"), SymmetricAlgorithmType.Rijndael, "pass");
+                Assert.Equal(new[] { "default", folder.File("none.bin") }, new[] { encrypted.Name, encrypted.Filename });
+
+                // Loads that find no object in the file give null.
+                File.WriteAllBytes(folder.File("broken.gz"), Compress.GZipCompressBytes(System.Text.Encoding.UTF8.GetBytes("<Settings><Name>")));
+                Assert.Null(SerializableObject.LoadCompressedXml<Settings>(folder.File("broken.gz")));
+                Serialize.SerializeToBinaryCompressedEncryptedFile(folder.File("text.bin"), "text", SymmetricAlgorithmType.Rijndael, "pass");
+                Assert.Null(SerializableObject.LoadBinaryEncryptedCompressedFile<Settings>(folder.File("text.bin"), SymmetricAlgorithmType.Rijndael, "pass"));
 
                 // The file name is kept, so Save writes the file that was asked for.
                 missing.Count = 7;

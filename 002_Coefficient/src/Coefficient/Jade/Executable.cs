@@ -165,9 +165,9 @@ namespace Coefficient.Jade
 			{
 				string line = streamReader.ReadLine();
 
-				// Keeps reading until the process has exited and the stream returns null; only lines
-				// actually read are enqueued.
-				while (!process.HasExited || line != null)
+				// ReadLine waits while the stream is open and returns null once it has ended, so the
+				// reading stops there, even while the process runs on; only lines read are enqueued.
+				while (line != null)
 				{
 					if (line != null)
 					lock (queue)

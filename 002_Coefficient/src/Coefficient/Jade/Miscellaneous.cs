@@ -108,8 +108,8 @@ namespace Coefficient.Jade
             Process mailer = new Process();
             StringBuilder startInfo = new StringBuilder();
             startInfo.Append(Uri.UriSchemeMailto + ":");
-            // EscapeUriString leaves characters like & and ? unescaped, so the recipient and field
-            // values are placed into the query text as they are.
+            // The recipient keeps its @; the field values are escaped whole, & and ? included, so
+            // each stays one value of the query text.
             startInfo.Append(Uri.EscapeUriString(to));
 
             // The query separator is added only when at least one optional field is present, so a
@@ -121,15 +121,15 @@ namespace Coefficient.Jade
                 List<string> data = new List<string>();
 
                 if (subject.Available())
-                    data.Add("subject=" + Uri.EscapeUriString(subject));
+                    data.Add("subject=" + Uri.EscapeDataString(subject));
                 if (body.Available())
-                    data.Add("body=" + Uri.EscapeUriString(body));
+                    data.Add("body=" + Uri.EscapeDataString(body));
                 if (cc.Available())
-                    data.Add("CC=" + Uri.EscapeUriString(cc));
+                    data.Add("CC=" + Uri.EscapeDataString(cc));
                 if (bcc.Available())
-                    data.Add("BCC=" + Uri.EscapeUriString(bcc));
+                    data.Add("BCC=" + Uri.EscapeDataString(bcc));
                 if (attachmentPath.Available())
-                    data.Add("attachment=" + Uri.EscapeUriString(attachmentPath));
+                    data.Add("attachment=" + Uri.EscapeDataString(attachmentPath));
 
                 startInfo.Append(string.Join("&", data.ToArray()));
             }
@@ -338,11 +338,11 @@ namespace Coefficient.Jade
         private static void timer_Tick(object sender, EventArgs e)
         {
             System.Windows.Forms.Timer thisTimer = (System.Windows.Forms.Timer)sender;
-            (thisTimer.Tag as Action).Invoke();
-            // Stop and Dispose follow the action, so if the action throws the timer keeps ticking
-            // and will run it again.
+            // Stop and Dispose come before the action, so an action that shows a dialog or throws
+            // runs only once.
             thisTimer.Stop();
             thisTimer.Dispose();
+            (thisTimer.Tag as Action).Invoke();
         }
         #endregion
     }

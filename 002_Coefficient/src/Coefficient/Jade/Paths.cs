@@ -260,12 +260,6 @@ namespace Coefficient.Jade
             if (!fi.Exists)
                 return CheckFileResult.NotExists;
 
-            // Read-only is reported before the empty and open checks, so a read-only empty file
-            // reads as ReadOnly.
-            if (fi.IsReadOnly)
-                return CheckFileResult.ReadOnly;
-
-
             if (fi.Length == 0)
                 return CheckFileResult.Empty;
             FileStream fs = null;
@@ -291,6 +285,10 @@ namespace Coefficient.Jade
                 }
             }
 
+            // Read-only is reported after the empty and open checks, so a read-only file that is
+            // empty or cannot be opened is not reported as loadable.
+            if (fi.IsReadOnly)
+                return CheckFileResult.ReadOnly;
 
             return CheckFileResult.OK;
         }

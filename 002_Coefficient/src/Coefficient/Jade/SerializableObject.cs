@@ -50,6 +50,10 @@ namespace Coefficient.Jade {
 
             string data = Serialize.SerializeToBinaryBase64( this );
 
+            // A failed serialization leaves the file as it was.
+            if ( data == null )
+                return false;
+
             File.WriteAllText( path, data, Encoding.Default );
 
             return true;
@@ -154,10 +158,17 @@ namespace Coefficient.Jade {
 
         public static T TryLoadBinaryEncrypted<T>( string path, SymmetricAlgorithmType algorithm, string password ) {
 
-            T load = Serialize.DeserializeFromBinaryFileEncrypted<T>( path, algorithm, password );
+            // Like the other try-loaders, a missing or unreadable file gives a new instance.
+            T load = default( T );
+            try {
+                load = Serialize.DeserializeFromBinaryFileEncrypted<T>( path, algorithm, password );
+            } catch {
+            }
 
-            if ( load != null )
-                ( load as SerializableObject ).memberFilename = path;
+            if ( load == null )
+                load = Activator.CreateInstance<T>();
+
+            ( load as SerializableObject ).memberFilename = path;
 
             return load;
         }
@@ -247,7 +258,8 @@ namespace Coefficient.Jade {
         public static T LoadBinaryEncryptedCompressedFile<T>( string file, SymmetricAlgorithmType algorithm, string password ) where T : SerializableObject {
 
             T trigger = Serialize.DeserializeFromBinaryCompressedEncryptedFile<T>( file, algorithm, password );
-            trigger.memberFilename = file;
+            if ( trigger != null )
+                trigger.memberFilename = file;
             return trigger;
 
         }
@@ -262,7 +274,8 @@ namespace Coefficient.Jade {
 
             T trigger = Serialize.DeserializeFromXmlString<T>( xml );
 
-            trigger.memberFilename = file;
+            if ( trigger != null )
+                trigger.memberFilename = file;
 
             return trigger;
         }

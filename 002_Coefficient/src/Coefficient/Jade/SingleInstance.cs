@@ -352,7 +352,9 @@ namespace Coefficient.Jade
                         COPYDATASTRUCT data = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
                         sarr = new byte[data.cbData];
                         IntPtr iptr = data.lpData;
-                        Marshal.Copy(iptr, sarr, 0, data.cbData);
+                        // An empty command carries no data pointer, and is handled as "".
+                        if (data.cbData > 0)
+                            Marshal.Copy(iptr, sarr, 0, data.cbData);
 
                         string strCmd = Encoding.Default.GetString(sarr);
 

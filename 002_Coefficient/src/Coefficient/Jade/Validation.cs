@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 
 namespace Coefficient.Jade {
     public static class Validation {
@@ -15,7 +16,8 @@ namespace Coefficient.Jade {
 
             }
 
-            return true;
+            // At least one digit, and a minus sign only in front.
+            return data.Any( char.IsNumber ) && data.LastIndexOf( '-' ) <= 0;
 
         }
 
