@@ -176,13 +176,24 @@ namespace TrayScript
             }
 
             // Waiting on a separate thread keeps the tray responsive while the script runs, and
-            // the .bat file is removed only after cmd.exe exits. If Start throws, the file is not
-            // deleted.
+            // the .bat file is removed only after cmd.exe exits. If Start throws, the user is told
+            // and the file is removed as well.
             System.Threading.Thread runningThread = new System.Threading.Thread((object proc) =>
             {
-                (proc as Process).Start();
-                (proc as Process).WaitForExit();
-                Paths.DeleteFile(tempFile);
+                try
+                {
+                    (proc as Process).Start();
+                    (proc as Process).WaitForExit();
+                }
+                catch (Exception)
+                {
+                    MessageBoxes.AlertExclamation("Unable to Run Script", "Unable to start the command interpreter (cmd.exe) to run the script.");
+                }
+                finally
+                {
+                    Paths.DeleteFile(tempFile);
+                    (proc as Process).Dispose();
+                }
             });
             runningThread.Start(process);
         }

@@ -124,6 +124,8 @@ namespace TrayScript
 
                 // Image has been cloned.  Can safely dispose.
                 if (item.Image != null) item.Image.Dispose();
+                // The removed category menu and its drop-down are not used again.
+                item.Dispose();
             }
             // Hidden when there are no categories, so the menu never starts with a bare separator.
             separator.Visible = Program.ScriptsFile.Categories.Count > 0;

@@ -70,5 +70,35 @@ namespace TrayScript.Tests.TrayScript
                 }
             }
         }
+
+        [Fact]
+        public void AnInterpreterThatCannotStartIsReportedAndTheBatchFileRemoved()
+        {
+            using (var folder = new TempFolder())
+            {
+                // No cmd.exe on PATH for this test.
+                string[] batches = Directory.GetFiles(Path.GetTempPath(), "*.bat");
+                string path = Environment.GetEnvironmentVariable("PATH"), message = null;
+                Environment.SetEnvironmentVariable("PATH", folder.Path);
+                try
+                {
+                    using (ModalDriver.WhenShown("MessageBoxForm", box => { message = ModalDriver.MessageText(box); box.Invoke(new System.Windows.Forms.MethodInvoker(() => box.DialogResult = System.Windows.Forms.DialogResult.OK)); }))
+                    {
+                        TrayProgram.WriteScripts(new ScriptsFile { FirstRun = false });
+                        TrayProgram.Run(startup => new ScriptItem { Script = "echo hi" }.Execute());
+                        var until = DateTime.Now.AddSeconds(10);
+                        while ((message == null || Directory.GetFiles(Path.GetTempPath(), "*.bat").Except(batches).Any()) && DateTime.Now < until)
+                            System.Windows.Forms.Application.DoEvents();
+                    }
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                }
+
+                Assert.Equal("Unable to start the command interpreter (cmd.exe) to run the script.", message);
+                Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "*.bat").Except(batches));
+            }
+        }
     }
 }
