@@ -17,6 +17,9 @@ namespace Coefficient.Diamond
             {
                 components.Dispose();
             }
+            // The panel owns pixelBorderPen, so it is released with the panel.
+            if (disposing)
+                pixelBorderPen.Dispose();
             base.Dispose(disposing);
         }
 

@@ -36,7 +36,7 @@ namespace Coefficient.Diamond
         /// <summary>
         /// Gets or sets the color to use if the border is PixelBorder.
         /// </summary>
-        [DefaultValue(typeof(KnownColor), "ControlDark"), Category("Appearance"),
+        [DefaultValue(typeof(Color), "ControlDark"), Category("Appearance"),
             Description("The color to apply to the pixel border around the edge of the control")]
         virtual public Color PixelBorderColor
         {

@@ -78,7 +78,7 @@ namespace Coefficient.Diamond
 		/// This turns AllowDrop off and detaches both handlers for every added control, but the
 		/// list itself is kept.
 		/// </summary>
-		protected virtual void Dispose(bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			foreach (Control control in controls)
 			{
@@ -86,6 +86,8 @@ namespace Coefficient.Diamond
 				control.DragDrop -= control_DragDrop;
 				control.DragEnter -= control_DragEnter;
 			}
+			// The component's own cleanup: it leaves its container and raises Disposed.
+			base.Dispose(disposing);
 		}
 
 		public new void Dispose()

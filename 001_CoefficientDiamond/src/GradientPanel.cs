@@ -18,7 +18,7 @@ namespace Coefficient.Diamond
         /// <summary>
         /// Gets or sets the starting color of the gradient.
         /// </summary>
-        [Description("The start color of the gradient in the control."), DefaultValue(typeof(KnownColor), "White"), Category("Appearance")]
+        [Description("The start color of the gradient in the control."), DefaultValue(typeof(Color), "White"), Category("Appearance")]
         virtual public Color StartColor
         {
             get { return memberStartColor; }
@@ -33,7 +33,7 @@ namespace Coefficient.Diamond
         /// <summary>
         /// Gets or sets the ending color of the gradient.
         /// </summary>
-        [DefaultValue(typeof(KnownColor), "Control"), Category("Appearance"), Description("The end color of the gradient in the control.")]
+        [DefaultValue(typeof(Color), "Control"), Category("Appearance"), Description("The end color of the gradient in the control.")]
         virtual public Color EndColor
         {
             get { return memberEndColor; }
@@ -48,7 +48,7 @@ namespace Coefficient.Diamond
         /// <summary>
         /// Gets or sets the angle to render the gradient at. 
         /// </summary>
-        [DefaultValue(0), Category("Appearance"), Description("The angle to render the gradient at.")]
+        [DefaultValue(0F), Category("Appearance"), Description("The angle to render the gradient at.")]
         virtual public float Angle
         {
             get { return memberAngle; }

@@ -59,7 +59,7 @@ namespace Coefficient.Onyx
 		/// </summary>
 		[Category("Appearance")]
 		[Description("The color to apply to the pixel border around the edge of the control")]
-		[DefaultValue(typeof(KnownColor), "ControlDark")]
+		[DefaultValue(typeof(Color), "ControlDark")]
 		public virtual Color PixelBorderColor
 		{
 			get
@@ -174,6 +174,7 @@ namespace Coefficient.Onyx
 				{
 					components.Dispose();
 				}
+				this.pixelBorderPen.Dispose();
 			}
 
 			base.Dispose(disposing);

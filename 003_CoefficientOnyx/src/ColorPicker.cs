@@ -52,7 +52,7 @@ namespace Coefficient.Onyx
         /// Gets or sets the color currently selected in the picker.
         /// </summary>
         [Description("The color to appear in the picker.")]
-        [DefaultValue(typeof(KnownColor), "White")]
+        [DefaultValue(typeof(Color), "White")]
         [Category("Appearance")]
         public Color Color
         {
@@ -125,12 +125,12 @@ namespace Coefficient.Onyx
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                // The bitmap is disposed only on the disposing path and only while components is
-                // non-null.
+                // The bitmap is disposed on the disposing path; components is never assigned.
                 image.Dispose();
-                components.Dispose();
+                if (components != null)
+                    components.Dispose();
             }
 
             base.Dispose(disposing);

@@ -85,7 +85,7 @@ namespace Coefficient.Onyx
         /// <summary>
         /// Removes both handlers and AllowDrop from every added control; the list itself is kept.
         /// </summary>
-        protected virtual void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
             foreach(var control in controls)
             {
@@ -93,6 +93,8 @@ namespace Coefficient.Onyx
                 control.DragDrop -= control_DragDrop;
                 control.DragEnter -= control_DragEnter;
             }
+            // The component's own cleanup: it leaves its container and raises Disposed.
+            base.Dispose(disposing);
         }
 
         public void Dispose()

@@ -583,6 +583,12 @@ namespace Coefficient.Onyx
 				GC.SuppressFinalize(this);
 				DeleteObject(memberHandle);
 				memberHandle = IntPtr.Zero;
+				// The mask region, when there is one, goes with the handle.
+				if (region != null)
+				{
+					region.Dispose();
+					region = null;
+				}
 			}
 		}
 		#endregion

@@ -40,7 +40,7 @@ namespace Coefficient.Onyx
         /// </summary>
         [Category("Appearance")]
         [Description("The start color of the gradient in the control.")]
-        [DefaultValue(typeof(KnownColor), "White")]
+        [DefaultValue(typeof(Color), "White")]
         public virtual Color StartColor
         {
             get { return memberStartColor; }
@@ -59,7 +59,7 @@ namespace Coefficient.Onyx
         /// </summary>
         [Category("Appearance")]
         [Description("The end color of the gradient in the control.")]
-        [DefaultValue(typeof(KnownColor), "Control")]
+        [DefaultValue(typeof(Color), "Control")]
         public virtual Color EndColor
         {
             get { return memberEndColor; }
@@ -76,7 +76,7 @@ namespace Coefficient.Onyx
         /// </summary>
         [Category("Appearance")]
         [Description("The angle to render the gradient at.")]
-        [DefaultValue(0)]
+        [DefaultValue(0F)]
         public virtual float Angle
         {
             get { return memberAngle; }

@@ -78,6 +78,7 @@ namespace Coefficient.Onyx
 			// Height is pinned to the two drawn rows whatever the layout requests; only width
 			// follows anchoring.
 			Height = 2;
+			base.OnResize( e );
 		}
 		#endregion
 	}

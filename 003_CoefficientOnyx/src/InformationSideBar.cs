@@ -41,7 +41,7 @@ namespace Coefficient.Onyx
 
 		[Category( "Appearance" )]
 		[Description( "The angle to render the gradient at." )]
-		[DefaultValue( 0 )]
+		[DefaultValue( 0F )]
 		public float Angle
 		{
 			get{ return gradient.Angle; }

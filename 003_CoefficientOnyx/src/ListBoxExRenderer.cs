@@ -59,7 +59,8 @@ namespace Coefficient.Onyx
             }
 
             graphics.FillRectangle(backColor, bounds);
-            graphics.DrawString(item.Text, listBox.Font, SystemBrushes.WindowText, bounds, format);
+            // Selected text takes the highlight text colour to stand out on the highlight.
+            graphics.DrawString(item.Text, listBox.Font, (flags & ListBoxExItemFlags.Selected) == ListBoxExItemFlags.Selected ? SystemBrushes.HighlightText : SystemBrushes.WindowText, bounds, format);
         }
 
         public virtual void DrawSeparator(Graphics graphics, ListBoxEx listBox, ListBoxExItem item, Rectangle bounds, Size clientSize)

@@ -118,7 +118,8 @@ namespace Coefficient.Onyx
 
                     // Each object gets its own wrapper so that multi-selection still shows the
                     // shared properties.
-                    foreach (object o in SelectedObjects)
+                    // The stored originals are wrapped, so setting IsReadOnly again adds no second layer.
+                    foreach (object o in this.memberSelectedObjectsUnwrapped)
                     {
                         wrappedObject.Add(new ReadOnlyObjectWrapper(o));
                     }

@@ -99,13 +99,15 @@ namespace Coefficient.Onyx
 					// reset clip
 					graphics.ResetClip();
 
-					// set clip
-					Region clipRegion = new Region( area );
-					clipRegion.Intersect( cont.Rectangle );
-					graphics.Clip = clipRegion;
+					// set clip; the graphics keeps its own copy, so the region is released here
+					using ( Region clipRegion = new Region( area ) )
+					{
+						clipRegion.Intersect( cont.Rectangle );
+						graphics.Clip = clipRegion;
 
-					// draw control
-					cont.Render( graphics );
+						// draw control
+						cont.Render( graphics );
+					}
 				}
 			}
 		}

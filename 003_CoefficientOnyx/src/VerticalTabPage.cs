@@ -95,7 +95,7 @@ namespace Coefficient.Onyx
 
         #region Properties
         /// <summary>Gets or sets the start color of the Gradient</summary>
-        [Category("Appearance"), Description("The start color of the gradient in the control."), DefaultValue(typeof(KnownColor), "White")]
+        [Category("Appearance"), Description("The start color of the gradient in the control."), DefaultValue(typeof(Color), "White")]
         public override Color StartColor
         {
             get { return base.StartColor; }
@@ -105,7 +105,7 @@ namespace Coefficient.Onyx
         /// <summary>
         /// angle of the gradient
         /// </summary>
-        [Category("Appearance"), Description("The angle to render the gradient at."), DefaultValue(270)]
+        [Category("Appearance"), Description("The angle to render the gradient at."), DefaultValue(270F)]
         public override float Angle
         {
             get { return base.Angle; }

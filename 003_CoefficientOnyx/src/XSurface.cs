@@ -352,10 +352,12 @@ namespace Coefficient.Onyx
                     // Each control is clipped to both the area being repainted and its own bounds,
                     // so it cannot draw outside either. Drawing follows collection order, so later
                     // controls paint on top, matching the hit test.
-                    Region region = new Region(area);
-                    region.Intersect(controlOffset);
-                    graphics.Clip = region;
-                    c.Render(graphics, controlOffset);
+                    using (Region region = new Region(area))
+                    {
+                        region.Intersect(controlOffset);
+                        graphics.Clip = region;
+                        c.Render(graphics, controlOffset);
+                    }
                 }
             }
         }
