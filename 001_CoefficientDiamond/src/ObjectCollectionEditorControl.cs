@@ -1606,7 +1606,7 @@ namespace Coefficient.Diamond
       }
 
       // The attribute's option wins over ColumnSorting, as it does for the buttons.
-      switch (this.memberColumnSortingFromAttribute.HasValue ? this.memberColumnSortingFromAttribute.Value : this.memberColumnSorting)
+      switch (this.memberColumnSortingFromAttribute ?? this.memberColumnSorting)
       {
           // Sort code, look below
         case ColumnSortingOptions.SortBySortDataType:

@@ -10,10 +10,8 @@ public static class StreamExtensions {
         int numBytesRead = -1;
         while ( length > 0 && ( numBytesRead = input.Read( bytes, 0, length < bufferSize ? length : bufferSize ) ) > 0 ) {
 
+            // The read never asks for more than length, so all that was read is written.
             numBytesToRead = numBytesRead;
-            if ( length < numBytesToRead ) {
-                numBytesToRead = length;
-            }
             output.Write( bytes, 0, numBytesToRead );
             length -= numBytesToRead;
         }
