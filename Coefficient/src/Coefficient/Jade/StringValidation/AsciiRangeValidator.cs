@@ -69,27 +69,22 @@ namespace Coefficient.Jade.StringValidation
 		/// </summary>
 		public virtual bool Validate(char[] text)
 		{
-			bool result;
 			if (text == null)
 			{
-				result = true;
+				return true;
 			}
-			else
+
+			// Returns at the first character that is out of range and not an exception.
+			for (int i = 0; i < text.Length; i++)
 			{
-				// Returns at the first character that is out of range and not an exception.
-				for (int i = 0, j = text.Length; i < j; i++)
+				int code = text[i];
+				// Exceptions is a list, so each lookup scans it; keep it short.
+				if ((code < this.memberMinimumValue || code > this.memberMaximumValue) && !this.memberExceptions.Contains(code))
 				{
-					int _char = (int)text[i];
-					// Exceptions is a list, so each lookup scans it; keep it short.
-					if ((_char < this.memberMinimumValue || _char > this.memberMaximumValue) && !this.memberExceptions.Contains(_char))
-					{
-						result = false;
-						return result;
-					}
+					return false;
 				}
-				result = true;
 			}
-			return result;
+			return true;
 		}
 	}
 }

@@ -47,32 +47,26 @@ namespace Coefficient.Jade.StringValidation
 		/// </summary>
 		public virtual bool Validate(char[] text)
 		{
-			bool result;
 			if (text == null)
 			{
-				result = false;
+				return false;
 			}
-			else
+
+			int numericCharacters = 0;
+			for (int i = 0; i < text.Length; i++)
 			{
-				int numericCharacters = 0;
-				char[] array = text;
-				for (int i = 0; i < array.Length; i++)
+				if (char.IsNumber(text[i]))
 				{
-					char _char = array[i];
-					if (char.IsNumber(_char))
+					numericCharacters++;
+					// Counting stops once the threshold is met because further digits cannot
+					// change the result.
+					if (numericCharacters >= this.memberHowMany)
 					{
-						numericCharacters++;
-						// Counting stops once the threshold is met because further digits cannot
-						// change the result.
-						if (numericCharacters >= this.memberHowMany)
-						{
-							break;
-						}
+						break;
 					}
 				}
-				result = (numericCharacters >= this.memberHowMany);
 			}
-			return result;
+			return numericCharacters >= this.memberHowMany;
 		}
 	}
 }

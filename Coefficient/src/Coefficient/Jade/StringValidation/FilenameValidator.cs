@@ -56,12 +56,12 @@ namespace Coefficient.Jade.StringValidation
 
 			for (int i = 0; i < length; i++)
 			{
-				char _char = text[i];
+				char character = text[i];
 
 				// Looks the character up in invalidCharsLookup, a hash check per character.
-				if (Paths.invalidCharsLookup[_char] == true
+				if (Paths.invalidCharsLookup[character]
 					|| (!memberAllowPeriod
-					&& _char == '.'))
+					&& character == '.'))
 				{
 					return false;
 				}

@@ -22,8 +22,7 @@ namespace Coefficient.Jade.StringValidation
         /// </summary>
         public bool Validate(char[] text)
         {
-            int l = text.Length;
-            for (int i = 0; i < l; i++)
+            for (int i = 0; i < text.Length; i++)
             {
                 if (char.IsWhiteSpace(text[i]))
                 {
