@@ -17,7 +17,7 @@ public static class Cryptography
   /// <returns>Hash.</returns>
   public static string MD5Hash(this string text)
   {
-    return MD5Hash(text, sha1Salt);
+    return MD5Hash(text, hashSalt);
   }
 
   /// <summary>
@@ -78,7 +78,7 @@ public static class Cryptography
   /// <returns>Hash.</returns>
   public static string SHA1Hash(this string text)
   {
-    return SHA1Hash(text, sha1Salt);
+    return SHA1Hash(text, hashSalt);
   }
 
   /// <summary>
@@ -171,13 +171,13 @@ public static class Cryptography
     SymmetricAlgorithm csp = InitializeAlgorithm(algorithm, password);
 
     ICryptoTransform encryptor = csp.CreateEncryptor();
-    CryptoStream cryptoStreamReader = new CryptoStream(
+    CryptoStream cryptoStream = new CryptoStream(
       streamOut,
       encryptor,
       CryptoStreamMode.Write);
 
-    StreamExtensions.ToStream(streamIn, cryptoStreamReader, 8192, (int)streamIn.Length);
-    cryptoStreamReader.FlushFinalBlock();
+    StreamExtensions.ToStream(streamIn, cryptoStream, 8192, (int)streamIn.Length);
+    cryptoStream.FlushFinalBlock();
   }
 
   /// <summary>
@@ -196,14 +196,14 @@ public static class Cryptography
   {
     SymmetricAlgorithm csp = InitializeAlgorithm(algorithm, password);
 
-    ICryptoTransform encryptor = csp.CreateDecryptor();
-    CryptoStream cryptoStreamReader = new CryptoStream(
+    ICryptoTransform decryptor = csp.CreateDecryptor();
+    CryptoStream cryptoStream = new CryptoStream(
       streamOut,
-      encryptor,
+      decryptor,
       CryptoStreamMode.Write);
 
-    StreamExtensions.ToStream(streamIn, cryptoStreamReader, 8192, (int)streamIn.Length);
-    cryptoStreamReader.FlushFinalBlock();
+    StreamExtensions.ToStream(streamIn, cryptoStream, 8192, (int)streamIn.Length);
+    cryptoStream.FlushFinalBlock();
   }
 
   #endregion // stream encryption
@@ -534,7 +534,7 @@ public static class Cryptography
   /// <summary>
   /// static GUID for hashing, random GUID.
   /// </summary>
-  private static Guid sha1Salt = new Guid("84CA6CDE-BF0D-4708-B72F-CE502C4DCA3E");
+  private static Guid hashSalt = new Guid("84CA6CDE-BF0D-4708-B72F-CE502C4DCA3E");
 
   #endregion // members
 }

@@ -33,7 +33,7 @@ public static class NumberExtensions
             return (i) + spaceChar + "bytes";
 
         if (i < MEGABYTE)
-            return (Math.Round(i / 1024.0, decimalPlaces)) + spaceChar + "KB";
+            return (Math.Round(i / (double)KILOBYTE, decimalPlaces)) + spaceChar + "KB";
         if (i < GIGABYTE)
         {
             return (Math.Round(i / (double)(MEGABYTE), decimalPlaces) + spaceChar + "MB");
@@ -51,21 +51,19 @@ public static class NumberExtensions
         if (!includeSpace)
             spaceChar = "";
 
-        Int64 i = bytes;
+        if (bytes < KILOBYTE)
+            return (bytes) + spaceChar + "bytes";
 
-        if (i < KILOBYTE)
-            return (i) + spaceChar + "bytes";
-
-        if (i < MEGABYTE)
-            return (Math.Round(i / (double)KILOBYTE, decimalPlaces)) + spaceChar + "KB";
-        if (i < GIGABYTE)
+        if (bytes < MEGABYTE)
+            return (Math.Round(bytes / (double)KILOBYTE, decimalPlaces)) + spaceChar + "KB";
+        if (bytes < GIGABYTE)
         {
-            return (Math.Round(i / (double)(MEGABYTE), decimalPlaces) + spaceChar + "MB");
+            return (Math.Round(bytes / (double)(MEGABYTE), decimalPlaces) + spaceChar + "MB");
         }
-        if (i < TERABYTE)
-            return (Math.Round(i / (double)(GIGABYTE), decimalPlaces) + spaceChar + "GB");
+        if (bytes < TERABYTE)
+            return (Math.Round(bytes / (double)(GIGABYTE), decimalPlaces) + spaceChar + "GB");
 
-        return (Math.Round(i / (double)(TERABYTE), decimalPlaces) + spaceChar + "TB");
+        return (Math.Round(bytes / (double)(TERABYTE), decimalPlaces) + spaceChar + "TB");
 
     }
 
@@ -139,10 +137,10 @@ public static class NumberExtensions
     /// </summary>
     public static string ToCurrencyString(this double amount)
     {
-        string CurrencySymbol = CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
+        string currencySymbol = CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
         // Rounding keeps two decimals but does not pad them, so 3.5 shows as the currency symbol
         // followed by 3.5.
-        return CurrencySymbol + Math.Round(amount, 2);
+        return currencySymbol + Math.Round(amount, 2);
     }
     /// <summary>
     /// Returns whether a specified int has a bit flag high if set to the given bit flag match.
@@ -156,7 +154,7 @@ public static class NumberExtensions
             throw new ArgumentException("Zero (None) is not a valid value to match.");
         // Every bit in matchTo must be set; for example input 6 with matchTo 4 gives true, and
         // with matchTo 5 gives false.
-        return (input & @matchTo) == @matchTo;
+        return (input & matchTo) == matchTo;
     }
 
     public static float Lerp(this float from, float to, float amount)

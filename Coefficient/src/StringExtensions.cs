@@ -153,16 +153,16 @@ public static class StringExtensions {
                 bool skipOut = false;
                 int curPos = 0;
 
-                System.Text.StringBuilder SingleLine = new System.Text.StringBuilder();
+                System.Text.StringBuilder singleLine = new System.Text.StringBuilder();
 
                 while (!skipOut) {
                     // The end of the input line flushes what has been gathered, so every input
                     // line produces at least one output line, even an empty one.
                     if (curPos >= currentLine.Length) {
                         skipOut = true;
-                        sb.Append(SingleLine);
+                        sb.Append(singleLine);
                         sb.Append(Environment.NewLine);
-                        SingleLine = new System.Text.StringBuilder();
+                        singleLine = new System.Text.StringBuilder();
                         continue;
                     }
 
@@ -176,19 +176,19 @@ public static class StringExtensions {
                     }
 
                     // carriage return needed
-                    if (SingleLine.Length + lineTruncated.Length > wrapAt) {
-                        sb.Append(SingleLine.ToString());
+                    if (singleLine.Length + lineTruncated.Length > wrapAt) {
+                        sb.Append(singleLine.ToString());
                         sb.Append(Environment.NewLine);
-                        SingleLine = new System.Text.StringBuilder();
+                        singleLine = new System.Text.StringBuilder();
                     }
 
-                    SingleLine.Append(lineTruncated);
-                    SingleLine.Append(" ");
+                    singleLine.Append(lineTruncated);
+                    singleLine.Append(" ");
                 }
 
                 // write out what's left
-                if (SingleLine.Length > 0) {
-                    sb.Append(SingleLine.ToString());
+                if (singleLine.Length > 0) {
+                    sb.Append(singleLine.ToString());
                     sb.Append(Environment.NewLine);
                 }
 
@@ -448,18 +448,15 @@ public static class StringExtensions {
     /// </summary>
     public static string RemoveNonNumbers(this string text, bool allowMinus) {
         System.Text.StringBuilder newstring = new System.Text.StringBuilder();
-        char c;
         if (!allowMinus) {
-            foreach (char c_loopVariable in text) {
-                c = c_loopVariable;
+            foreach (char c in text) {
                 if (char.IsDigit(c) | c == '.') {
                     newstring.Append(c);
                 }
             }
 
         } else {
-            foreach (char c_loopVariable in text) {
-                c = c_loopVariable;
+            foreach (char c in text) {
                 if (char.IsDigit(c) | c == '-' | c == '.') {
                     newstring.Append(c);
                 }
@@ -471,9 +468,7 @@ public static class StringExtensions {
     public static string RemoveNonVariable(this string text) {
         System.Text.StringBuilder newstring = new System.Text.StringBuilder();
 
-        char c;
-        foreach (char c_loopVariable in text) {
-            c = c_loopVariable;
+        foreach (char c in text) {
             if (char.IsLetterOrDigit(c) | c == '_') {
                 newstring.Append(c);
             }
@@ -494,34 +489,34 @@ public static class StringExtensions {
     }
 
     public static string Upto(this string text, string upto) {
-        int idxComma = text.IndexOf(upto);
-        if (idxComma > -1) {
-            return text.Substring(0, idxComma);
+        int index = text.IndexOf(upto);
+        if (index > -1) {
+            return text.Substring(0, index);
         }
         return text;
     }
 
     public static string UptoLast(this string text, string upto) {
-        int idxComma = text.LastIndexOf(upto);
-        if (idxComma > -1) {
-            return text.Substring(0, idxComma);
+        int index = text.LastIndexOf(upto);
+        if (index > -1) {
+            return text.Substring(0, index);
         }
         return text;
     }
 
     public static string After(this string text, string after) {
-        int idxComma = text.IndexOf(after);
-        if (idxComma > -1) {
-            return text.Substring(idxComma + after.Length);
+        int index = text.IndexOf(after);
+        if (index > -1) {
+            return text.Substring(index + after.Length);
 
         }
         return null;
     }
 
     public static string AfterLast(this string text, string after) {
-        int idxComma = text.LastIndexOf(after);
-        if (idxComma > -1) {
-            return text.Substring(idxComma + after.Length);
+        int index = text.LastIndexOf(after);
+        if (index > -1) {
+            return text.Substring(index + after.Length);
         }
         return null;
     }
@@ -816,8 +811,8 @@ public static class StringExtensions {
             data = data.ToLower();
             string[] splitted = expression.Split('|');
             if (splitted != null) {
-                foreach (string _expression in splitted) {
-                    if (Like(data, _expression)) {
+                foreach (string pattern in splitted) {
+                    if (Like(data, pattern)) {
                         return true;
                     }
                 }

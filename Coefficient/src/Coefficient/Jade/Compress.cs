@@ -30,7 +30,7 @@ namespace Coefficient.Jade
 
                 var buffer = new byte[2048];
                 int count;
-                while ((count = fsSource.Read(buffer, 0, 2048)) != 0)
+                while ((count = fsSource.Read(buffer, 0, buffer.Length)) != 0)
                 {
                     gzStream.Write(buffer, 0, count);
                 }
@@ -71,7 +71,7 @@ namespace Coefficient.Jade
 
                 var buffer = new byte[2048];
                 int count;
-                while ((count = gzStream.Read(buffer, 0, 2048)) != 0)
+                while ((count = gzStream.Read(buffer, 0, buffer.Length)) != 0)
                 {
                     fsDest.Write(buffer, 0, count);
                 }
@@ -142,7 +142,7 @@ namespace Coefficient.Jade
 
                 var buffer = new byte[2048];
                 int count;
-                while ((count = gzStream.Read(buffer, 0, 2048)) != 0)
+                while ((count = gzStream.Read(buffer, 0, buffer.Length)) != 0)
                 {
                     output.Write(buffer, 0, count);
                 }

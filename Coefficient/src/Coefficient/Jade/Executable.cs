@@ -80,8 +80,7 @@ namespace Coefficient.Jade
 
 		public static Executable Create(string filename, string arguments)
 		{
-			Executable executable = new Executable(filename, arguments);
-			return executable;
+			return new Executable(filename, arguments);
 		}
 
 		/// <summary>
@@ -169,7 +168,6 @@ namespace Coefficient.Jade
 				// reading stops there, even while the process runs on; only lines read are enqueued.
 				while (line != null)
 				{
-					if (line != null)
 					lock (queue)
 					{
 						queue.Enqueue(line);

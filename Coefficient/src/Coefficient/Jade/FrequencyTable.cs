@@ -160,9 +160,9 @@ namespace Coefficient.Jade {
         return items[0].Item;
       }
 
-      // randi lies in 1..Total. An entry owns the range Total-Frequency+1..Total, so with totals
+      // draw lies in 1..Total. An entry owns the range Total-Frequency+1..Total, so with totals
       // 2, 5, 10 a draw of 4 picks the second entry.
-      int randi = random.Next(1, memberTotal + 1);
+      int draw = random.Next(1, memberTotal + 1);
       int lower = 0;
       int mid   = 0;
       int upper = items.Count;
@@ -174,11 +174,11 @@ namespace Coefficient.Jade {
         mid          = lower + ((upper - lower) / 2);
         selectedItem = items[mid];
 
-        selectedItemFound = (randi <= selectedItem.Total) && 
-          !(randi < selectedItem.Total - (selectedItem.Frequency - 1));
+        selectedItemFound = (draw <= selectedItem.Total) && 
+          !(draw < selectedItem.Total - (selectedItem.Frequency - 1));
         
         if(!selectedItemFound) {
-          if(randi > selectedItem.Total) {
+          if(draw > selectedItem.Total) {
             lower = mid;
           }
           else {

@@ -111,13 +111,13 @@ namespace Coefficient.Jade
 		/// </summary>
 		public static double AngleBetweenPoints(int x1, int y1, int x2, int y2)
 		{
-			double dbl = Atan2((x2 - x1), (y2 - y1));
-			return (180D - dbl) / 360D;
+			double angle = Atan2((x2 - x1), (y2 - y1));
+			return (180D - angle) / 360D;
 		}
 		public static double AngleBetweenPoints(float x1, float y1, float x2, float y2)
 		{
-			double dbl = Atan2((x2 - x1), (y2 - y1));
-			return (180D - dbl) / 360D;
+			double angle = Atan2((x2 - x1), (y2 - y1));
+			return (180D - angle) / 360D;
 		}
 
 		/// <summary>

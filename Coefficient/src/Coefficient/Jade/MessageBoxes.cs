@@ -86,7 +86,7 @@ namespace Coefficient.Jade
          }
          else
          {
-            MessageBox.Show(String.Format("An error has occured:\r\n\r\n{0}", ex.Message.ToString()), "An error has occurred", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(String.Format("An error has occured:\r\n\r\n{0}", ex.Message), "An error has occurred", MessageBoxButtons.OK, MessageBoxIcon.Error);
          }
       }
 

@@ -82,15 +82,15 @@ namespace Coefficient.Jade
 
         public static void ShellExecute(string path, string args = null)
         {
-            Process startInfo = new Process();
-            startInfo.StartInfo.UseShellExecute = true;
-            startInfo.StartInfo.CreateNoWindow = true;
-            startInfo.StartInfo.FileName = path;
+            Process process = new Process();
+            process.StartInfo.UseShellExecute = true;
+            process.StartInfo.CreateNoWindow = true;
+            process.StartInfo.FileName = path;
             // Arguments are only set when given, leaving the default empty argument string
             // otherwise.
             if (args.Available())
-                startInfo.StartInfo.Arguments = args;
-            startInfo.Start();
+                process.StartInfo.Arguments = args;
+            process.Start();
         }
 
         public static void MailTo(string to)
@@ -106,17 +106,17 @@ namespace Coefficient.Jade
         public static void MailTo(string to, string cc, string bcc, string subject, string body, string attachmentPath)
         {
             Process mailer = new Process();
-            StringBuilder startInfo = new StringBuilder();
-            startInfo.Append(Uri.UriSchemeMailto + ":");
+            StringBuilder link = new StringBuilder();
+            link.Append(Uri.UriSchemeMailto + ":");
             // The recipient keeps its @; the field values are escaped whole, & and ? included, so
             // each stays one value of the query text.
-            startInfo.Append(Uri.EscapeUriString(to));
+            link.Append(Uri.EscapeUriString(to));
 
             // The query separator is added only when at least one optional field is present, so a
             // bare address gives a plain mailto link.
             if (cc.Available() || bcc.Available() || subject.Available() || body.Available() || attachmentPath.Available())
             {
-                startInfo.Append("?");
+                link.Append("?");
 
                 List<string> data = new List<string>();
 
@@ -131,12 +131,12 @@ namespace Coefficient.Jade
                 if (attachmentPath.Available())
                     data.Add("attachment=" + Uri.EscapeDataString(attachmentPath));
 
-                startInfo.Append(string.Join("&", data.ToArray()));
+                link.Append(string.Join("&", data.ToArray()));
             }
 
             // Passing the mailto link as the file name makes the shell open the registered mail
             // handler.
-            mailer.StartInfo = new ProcessStartInfo(startInfo.ToString());
+            mailer.StartInfo = new ProcessStartInfo(link.ToString());
             mailer.Start();
         }
         #endregion
@@ -155,12 +155,12 @@ namespace Coefficient.Jade
                     {
                         // Processes without a main window return a zero handle and are skipped, so
                         // the search continues to later processes.
-                        IntPtr appIdentifier = p.MainWindowHandle;
+                        IntPtr mainWindowHandle = p.MainWindowHandle;
 
-                        if (appIdentifier != IntPtr.Zero)
+                        if (mainWindowHandle != IntPtr.Zero)
                         {
                             // Activate the running application
-                            Miscellaneous.SetActiveWindow(appIdentifier);
+                            Miscellaneous.SetActiveWindow(mainWindowHandle);
 
                             // Success
                             return true;

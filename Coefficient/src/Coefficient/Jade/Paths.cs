@@ -43,10 +43,8 @@ namespace Coefficient.Jade
         public static string StripInvalidFileNameCharacters(string path, bool removeDots)
         {
             StringBuilder sb = new StringBuilder();
-            char c;
-            foreach (char item in path)
+            foreach (char c in path)
             {
-                c = item;
                 // The lookup is a hash check per character instead of scanning the invalid array.
                 if (!invalidCharsLookup[c])
                 {

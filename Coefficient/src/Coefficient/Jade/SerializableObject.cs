@@ -210,9 +210,7 @@ namespace Coefficient.Jade {
 
         public static L LoadFromXmlString<L>( string data ) {
 
-            L load = Serialize.DeserializeFromXmlString<L>( data );
-
-            return load;
+            return Serialize.DeserializeFromXmlString<L>( data );
 
         }
 
@@ -257,10 +255,10 @@ namespace Coefficient.Jade {
         
         public static T LoadBinaryEncryptedCompressedFile<T>( string file, SymmetricAlgorithmType algorithm, string password ) where T : SerializableObject {
 
-            T trigger = Serialize.DeserializeFromBinaryCompressedEncryptedFile<T>( file, algorithm, password );
-            if ( trigger != null )
-                trigger.memberFilename = file;
-            return trigger;
+            T load = Serialize.DeserializeFromBinaryCompressedEncryptedFile<T>( file, algorithm, password );
+            if ( load != null )
+                load.memberFilename = file;
+            return load;
 
         }
 
@@ -272,23 +270,23 @@ namespace Coefficient.Jade {
 
             string xml = UTF8Encoding.UTF8.GetString( data );
 
-            T trigger = Serialize.DeserializeFromXmlString<T>( xml );
+            T load = Serialize.DeserializeFromXmlString<T>( xml );
 
-            if ( trigger != null )
-                trigger.memberFilename = file;
+            if ( load != null )
+                load.memberFilename = file;
 
-            return trigger;
+            return load;
         }
 
         public static T TryLoadBinaryEncryptedCompressedFile<T>( string file, SymmetricAlgorithmType algorithm, string password ) where T : SerializableObject {
 
             try {
 
-                T trigger = Serialize.DeserializeFromBinaryCompressedEncryptedFile<T>( file, algorithm, password );
+                T load = Serialize.DeserializeFromBinaryCompressedEncryptedFile<T>( file, algorithm, password );
 
-                if ( trigger != null ) {
-                    trigger.memberFilename = file;
-                    return trigger;
+                if ( load != null ) {
+                    load.memberFilename = file;
+                    return load;
                 }
 
             } catch { }

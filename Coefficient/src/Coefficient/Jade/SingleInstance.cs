@@ -212,18 +212,18 @@ namespace Coefficient.Jade
                 {
                     // Encoding.Default is the system ANSI code page; the receiver decodes with the
                     // same encoding, so both ends must agree.
-                    byte[] sarr = Encoding.Default.GetBytes(command); // Sets up a byte array
-                    int sarrLength = sarr.Length;
+                    byte[] commandBytes = Encoding.Default.GetBytes(command); // Sets up a byte array
+                    int commandLength = commandBytes.Length;
                     /* 
                      * Sends a COPYDATASET to the current handled WINDOW with the given items in the structure.
                      * We use the same handler thread that created the form! So handling it is alrdy running on the UI thread!
                      */
-                    IntPtr pMessageStructure = Marshal.AllocHGlobal(sarrLength);
+                    IntPtr pMessageStructure = Marshal.AllocHGlobal(commandLength);
                     /* This is the data we want to send! */
-                    Marshal.Copy(sarr, 0, pMessageStructure, sarrLength);
+                    Marshal.Copy(commandBytes, 0, pMessageStructure, commandLength);
                     /* The number of bytes in the string */
-                    COPYDATASTRUCT CD = new COPYDATASTRUCT(IntPtr.Zero, sarrLength, pMessageStructure);
-                    sarr = null;
+                    COPYDATASTRUCT CD = new COPYDATASTRUCT(IntPtr.Zero, commandLength, pMessageStructure);
+                    commandBytes = null;
                     bool returnVal = false;
                     try
                     {
@@ -279,7 +279,7 @@ namespace Coefficient.Jade
                     // ReleaseMutex throws when this thread does not own the mutex, for example in
                     // a later instance; the catch below swallows that.
                     mutex.ReleaseMutex();
-                    ((IDisposable)mutex).Dispose();
+                    mutex.Dispose();
                     mutex = null;
                 }
             }
@@ -344,19 +344,19 @@ namespace Coefficient.Jade
             switch (m.Msg)
             {
                 case WM_COPYDATA:
-                    byte[] sarr = null;
+                    byte[] commandBytes = null;
                     try
                     {
                         // lParam points to the sender's structure, and lpData points to memory
                         // that stays valid only during this call.
                         COPYDATASTRUCT data = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
-                        sarr = new byte[data.cbData];
+                        commandBytes = new byte[data.cbData];
                         IntPtr iptr = data.lpData;
                         // An empty command carries no data pointer, and is handled as "".
                         if (data.cbData > 0)
-                            Marshal.Copy(iptr, sarr, 0, data.cbData);
+                            Marshal.Copy(iptr, commandBytes, 0, data.cbData);
 
-                        string strCmd = Encoding.Default.GetString(sarr);
+                        string strCmd = Encoding.Default.GetString(commandBytes);
 
                         // Setting cancel to true stops the message from being passed on once the
                         // command has been handled.
@@ -372,7 +372,7 @@ namespace Coefficient.Jade
                     }
                     finally
                     {
-                        sarr = null;
+                        commandBytes = null;
                     }
 
                     break;

@@ -467,9 +467,7 @@ namespace Coefficient.Jade
         /// <param name="value">The value.</param>
         public static XmlElement AddElement(XmlElement element, string name, Type enumType, object value)
         {
-            // The child is appended once here and again below. The second append only moves it
-            // back to the end of the same parent, so it appears once.
-            var insert = (XmlElement)element.AppendChild(element.OwnerDocument.CreateElement(name));
+            var insert = element.OwnerDocument.CreateElement(name);
             // Enum.GetName returns null for a value with no named member, which writes an empty
             // element. ReadElementEnum would then return null.
             XmlText text = element.OwnerDocument.CreateTextNode(Enum.GetName(enumType, value));
