@@ -6,7 +6,6 @@ namespace Coefficient.Diamond
 	using System.Drawing;
 	using System.Linq;
 	using System.Reflection;
-	using System.Threading;
 	using System.Windows.Forms;
 	using System.ComponentModel;
   using Coefficient.Diamond.Properties;
@@ -20,60 +19,9 @@ namespace Coefficient.Diamond
 		#region eventhandlers and events
 
 		/// <summary>
-		/// Backing delegate for CustomButton1Click; null means no subscribers. The accessors below
-		/// update it without a lock.
-		/// </summary>
-		private CustomButtonClickEventHandler customButton1Click = null;
-		/// <summary>
 		/// Raised on custom button 1 click event.
 		/// </summary>
-		public event CustomButtonClickEventHandler CustomButton1Click
-		{
-			add
-			{
-				CustomButtonClickEventHandler customButton1ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton1Click;
-				// Lock-free subscribe: read the current delegate, build the combined one, and
-				// publish it only if the field still holds what was read. If another thread
-				// changed the field in between, CompareExchange returns the newer value and the
-				// loop retries with it, so no subscription is lost.
-				do
-				{
-					customButton1ClickHandler = originalHandler;
-					// Delegate.Combine returns a new delegate and leaves the one read untouched,
-					// which is what lets the compare-and-swap retry safely. Combining with a null
-					// value returns the existing delegate unchanged.
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Combine(
-						customButton1ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton1Click,
-						newHandler,
-						customButton1ClickHandler);
-				}
-				while (originalHandler != customButton1ClickHandler);
-			}
-			remove
-			{
-				CustomButtonClickEventHandler customButton1ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton1Click;
-				// Same retry loop as add. Delegate.Remove drops the last matching entry of the
-				// invocation list. Removing a handler that was never added leaves the delegate
-				// unchanged, and removing the only handler leaves the field null.
-				do
-				{
-					customButton1ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Remove(
-						customButton1ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton1Click,
-						newHandler,
-						customButton1ClickHandler);
-				}
-				while (originalHandler != customButton1ClickHandler);
-			}
-		}
+		public event CustomButtonClickEventHandler CustomButton1Click;
 
     /// <summary>
     /// Raises the CustomButton1Click event.
@@ -83,7 +31,7 @@ namespace Coefficient.Diamond
 		{
 			// Copy the field into a local first, so a concurrent unsubscribe between the null
 			// check and the call cannot make the call hit null.
-			CustomButtonClickEventHandler customButton1ClickHandler = this.customButton1Click;
+			CustomButtonClickEventHandler customButton1ClickHandler = this.CustomButton1Click;
 			if (customButton1ClickHandler != null)
 			{
 				// Handlers receive the list passed in; InvokeCustomButton builds a fresh copy of
@@ -93,50 +41,9 @@ namespace Coefficient.Diamond
 		}
 
 		/// <summary>
-		/// Backing delegate for CustomButton2Click; its accessors use the same compare-and-swap
-		/// loop as CustomButton1Click.
-		/// </summary>
-		private CustomButtonClickEventHandler customButton2Click = null;
-		/// <summary>
 		/// Raised on custom button 2 click event.
 		/// </summary>
-		public event CustomButtonClickEventHandler CustomButton2Click
-		{
-			add
-			{
-				CustomButtonClickEventHandler customButton2ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton2Click;
-				do
-				{
-					customButton2ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Combine(
-						customButton2ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton2Click,
-						newHandler,
-						customButton2ClickHandler);
-				}
-				while (originalHandler != customButton2ClickHandler);
-			}
-			remove
-			{
-				CustomButtonClickEventHandler customButton2ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton2Click;
-				do
-				{
-					customButton2ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Remove(
-						customButton2ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton2Click,
-						newHandler,
-						customButton2ClickHandler);
-				}
-				while (originalHandler != customButton2ClickHandler);
-			}
-		}
+		public event CustomButtonClickEventHandler CustomButton2Click;
 
     /// <summary>
     /// Raises the CustomButton2Click event.
@@ -145,7 +52,7 @@ namespace Coefficient.Diamond
 		protected void OnCustomButton2Click(List<ListViewItem> listItems)
 		{
 			// The local copy guards against a concurrent unsubscribe, as in OnCustomButton1Click.
-			CustomButtonClickEventHandler customButton2ClickHandler = this.customButton2Click;
+			CustomButtonClickEventHandler customButton2ClickHandler = this.CustomButton2Click;
 			if (customButton2ClickHandler != null)
 			{
         customButton2ClickHandler(this, new CustomButtonClickEventArgs(listItems));
@@ -153,49 +60,9 @@ namespace Coefficient.Diamond
 		}
 
 		/// <summary>
-		/// Backing delegate for CustomButton3Click, updated by the same compare-and-swap loop.
-		/// </summary>
-		private CustomButtonClickEventHandler customButton3Click = null;
-		/// <summary>
 		/// Raised on custom button 3 click event.
 		/// </summary>
-		public event CustomButtonClickEventHandler CustomButton3Click
-		{
-			add
-			{
-				CustomButtonClickEventHandler customButton3ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton3Click;
-				do
-				{
-					customButton3ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Combine(
-						customButton3ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton3Click,
-						newHandler,
-						customButton3ClickHandler);
-				}
-				while (originalHandler != customButton3ClickHandler);
-			}
-			remove
-			{
-				CustomButtonClickEventHandler customButton3ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton3Click;
-				do
-				{
-					customButton3ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Remove(
-						customButton3ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton3Click,
-						newHandler,
-						customButton3ClickHandler);
-				}
-				while (originalHandler != customButton3ClickHandler);
-			}
-		}
+		public event CustomButtonClickEventHandler CustomButton3Click;
 
     /// <summary>
     /// Raises the CustomButton3Click event.
@@ -204,7 +71,7 @@ namespace Coefficient.Diamond
 		protected void OnCustomButton3Click(List<ListViewItem> listItems)
 		{
 			// The local copy guards against a concurrent unsubscribe.
-			CustomButtonClickEventHandler customButton3ClickHandler = this.customButton3Click;
+			CustomButtonClickEventHandler customButton3ClickHandler = this.CustomButton3Click;
 			if (customButton3ClickHandler != null)
 			{
         customButton3ClickHandler(this, new CustomButtonClickEventArgs(listItems));
@@ -212,49 +79,9 @@ namespace Coefficient.Diamond
 		}
 
 		/// <summary>
-		/// Backing delegate for CustomButton4Click, updated by the same compare-and-swap loop.
-		/// </summary>
-		private CustomButtonClickEventHandler customButton4Click = null;
-		/// <summary>
 		/// Raised on custom button 4 click event.
 		/// </summary>
-		public event CustomButtonClickEventHandler CustomButton4Click
-		{
-			add
-			{
-				CustomButtonClickEventHandler customButton4ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton4Click;
-				do
-				{
-					customButton4ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Combine(
-						customButton4ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton4Click,
-						newHandler,
-						customButton4ClickHandler);
-				}
-				while (originalHandler != customButton4ClickHandler);
-			}
-			remove
-			{
-				CustomButtonClickEventHandler customButton4ClickHandler;
-				CustomButtonClickEventHandler originalHandler = this.customButton4Click;
-				do
-				{
-					customButton4ClickHandler = originalHandler;
-					CustomButtonClickEventHandler newHandler = (CustomButtonClickEventHandler)Delegate.Remove(
-						customButton4ClickHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.customButton4Click,
-						newHandler,
-						customButton4ClickHandler);
-				}
-				while (originalHandler != customButton4ClickHandler);
-			}
-		}
+		public event CustomButtonClickEventHandler CustomButton4Click;
 
     /// <summary>
     /// Raises the CustomButton4Click event.
@@ -263,7 +90,7 @@ namespace Coefficient.Diamond
 		protected void OnCustomButton4Click(List<ListViewItem> listItems)
 		{
 			// The local copy guards against a concurrent unsubscribe.
-			CustomButtonClickEventHandler customButton4ClickHandler = this.customButton4Click;
+			CustomButtonClickEventHandler customButton4ClickHandler = this.CustomButton4Click;
 			if (customButton4ClickHandler != null)
 			{
         customButton4ClickHandler(this, new CustomButtonClickEventArgs(listItems));
@@ -271,49 +98,9 @@ namespace Coefficient.Diamond
 		}
 
 		/// <summary>
-		/// Backing delegate for SelectionChanged, updated by the same compare-and-swap loop.
-		/// </summary>
-		private SelectionChangedEventHandler selectionChanged = null;
-		/// <summary>
 		/// Raised on object selection changed event.
 		/// </summary>
-		public event SelectionChangedEventHandler SelectionChanged
-		{
-			add
-			{
-				SelectionChangedEventHandler selectionChangedHandler;
-				SelectionChangedEventHandler originalHandler = this.selectionChanged;
-				do
-				{
-					selectionChangedHandler = originalHandler;
-					SelectionChangedEventHandler newHandler = (SelectionChangedEventHandler)Delegate.Combine(
-						selectionChangedHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.selectionChanged,
-						newHandler,
-						selectionChangedHandler);
-				}
-				while (originalHandler != selectionChangedHandler);
-			}
-			remove
-			{
-				SelectionChangedEventHandler selectionChangedHandler;
-				SelectionChangedEventHandler originalHandler = this.selectionChanged;
-				do
-				{
-					selectionChangedHandler = originalHandler;
-					SelectionChangedEventHandler newHandler = (SelectionChangedEventHandler)Delegate.Remove(
-						selectionChangedHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.selectionChanged,
-						newHandler,
-						selectionChangedHandler);
-				}
-				while (originalHandler != selectionChangedHandler);
-			}
-		}
+		public event SelectionChangedEventHandler SelectionChanged;
 
     /// <summary>
     /// Raises the SelectionChanged event.
@@ -323,7 +110,7 @@ namespace Coefficient.Diamond
 		{
 			// The local copy guards against a concurrent unsubscribe; handlers get a list built
 			// from the selection at the time of the call.
-			SelectionChangedEventHandler selectionChangedHandler = this.selectionChanged;
+			SelectionChangedEventHandler selectionChangedHandler = this.SelectionChanged;
 			if (selectionChangedHandler != null)
 			{
 				selectionChangedHandler(this, new ObjectCollectionEditorControlSelectionChangedEventArgs(items));
@@ -331,50 +118,9 @@ namespace Coefficient.Diamond
 		}
 
 		/// <summary>
-		/// Backing delegate for ObjectUpdated. It fires with Loaded for every object when a
-		/// collection is assigned, with Added after AddItem and with Edited after a confirmed edit.
-		/// </summary>
-		private ObjectUpdatedEventHandler objectUpdated = null;
-		/// <summary>
 		/// Raised on object updated event (add, delete, edit) and each object when loaded in.
 		/// </summary>
-		public event ObjectUpdatedEventHandler ObjectUpdated
-		{
-			add
-			{
-				ObjectUpdatedEventHandler objectUpdatedHandler;
-				ObjectUpdatedEventHandler originalHandler = this.objectUpdated;
-				do
-				{
-					objectUpdatedHandler = originalHandler;
-					ObjectUpdatedEventHandler newHandler = (ObjectUpdatedEventHandler)Delegate.Combine(
-						objectUpdatedHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.objectUpdated,
-						newHandler,
-						objectUpdatedHandler);
-				}
-				while (originalHandler != objectUpdatedHandler);
-			}
-			remove
-			{
-				ObjectUpdatedEventHandler objectUpdatedHandler;
-				ObjectUpdatedEventHandler originalHandler = this.objectUpdated;
-				do
-				{
-					objectUpdatedHandler = originalHandler;
-					ObjectUpdatedEventHandler newHandler = (ObjectUpdatedEventHandler)Delegate.Remove(
-						objectUpdatedHandler,
-						value);
-					originalHandler = Interlocked.CompareExchange(
-						ref this.objectUpdated,
-						newHandler,
-						objectUpdatedHandler);
-				}
-				while (originalHandler != objectUpdatedHandler);
-			}
-		}
+		public event ObjectUpdatedEventHandler ObjectUpdated;
 
     /// <summary>
     /// Raises the ObjectUpdated event.
@@ -385,7 +131,7 @@ namespace Coefficient.Diamond
 		protected void OnObjectUpdated(object editedObject, ListViewItem listItem , ObjectUpdatedType type)
 		{
 			// The local copy guards against a concurrent unsubscribe.
-			ObjectUpdatedEventHandler objectUpdatedHandler = this.objectUpdated;
+			ObjectUpdatedEventHandler objectUpdatedHandler = this.ObjectUpdated;
 			if (objectUpdatedHandler != null)
 			{
 				objectUpdatedHandler(this, new ObjectCollectionEditorControlObjectUpdatedEventArgs(editedObject, listItem, type));
@@ -1087,7 +833,7 @@ namespace Coefficient.Diamond
 				// while the getter still returns null.
 				if (value == null)
 				{
-					this.addToolStripMenuItem.Image = this.addButton.Image = (Image)Resources.Add;
+					this.addToolStripMenuItem.Image = this.addButton.Image = Resources.Add;
 				}
 				else
 				{
@@ -1112,7 +858,7 @@ namespace Coefficient.Diamond
 
         if (value == null)
 				{
-					this.deleteToolStripMenuItem.Image = this.deleteButton.Image = (Image)Resources.Delete;
+					this.deleteToolStripMenuItem.Image = this.deleteButton.Image = Resources.Delete;
 				}
 				else
 				{
@@ -1137,7 +883,7 @@ namespace Coefficient.Diamond
 
         if (value == null)
 				{
-					this.editToolStripMenuItem.Image = this.editButton.Image = (Image)Resources.Edit;
+					this.editToolStripMenuItem.Image = this.editButton.Image = Resources.Edit;
 				}
 				else
 				{
@@ -1162,7 +908,7 @@ namespace Coefficient.Diamond
 
         if (value == null)
 				{
-          this.moveUpToolStripMenuItem.Image = this.moveUp.Image = (Image)Resources.MoveUp;
+          this.moveUpToolStripMenuItem.Image = this.moveUp.Image = Resources.MoveUp;
 				}
 				else
 				{
@@ -1187,7 +933,7 @@ namespace Coefficient.Diamond
 
         if (value == null)
 				{
-          this.moveDownToolStripMenuItem.Image = this.moveDown.Image = (Image)Resources.MoveDown;
+          this.moveDownToolStripMenuItem.Image = this.moveDown.Image = Resources.MoveDown;
 				}
         else
         {
@@ -2569,7 +2315,7 @@ namespace Coefficient.Diamond
 			this.toolbar.TabIndex = 1;
 
 			// addButton
-			this.addButton.Image = (Image)Resources.Add;
+			this.addButton.Image = Resources.Add;
 			this.addButton.ImageTransparentColor = Color.Magenta;
 			this.addButton.Name = "addButton";
 			this.addButton.Size = new Size(49, 22);
@@ -2579,7 +2325,7 @@ namespace Coefficient.Diamond
 
 			// deleteButton
 			this.deleteButton.Enabled = false;
-			this.deleteButton.Image = (Image)Resources.Delete;
+			this.deleteButton.Image = Resources.Delete;
 			this.deleteButton.ImageTransparentColor = Color.Magenta;
 			this.deleteButton.Name = "deleteButton";
 			this.deleteButton.Size = new Size(60, 22);
@@ -2589,7 +2335,7 @@ namespace Coefficient.Diamond
 
 			// editButton
 			this.editButton.Enabled = false;
-			this.editButton.Image = (Image)Resources.Edit;
+			this.editButton.Image = Resources.Edit;
 			this.editButton.ImageTransparentColor = Color.Magenta;
 			this.editButton.Name = "editButton";
 			this.editButton.Size = new Size(47, 22);
@@ -2602,7 +2348,7 @@ namespace Coefficient.Diamond
 			this.separatorUpDown.Size = new Size(6, 25);
 
 			// moveUp
-			this.moveUp.Image = (Image)Resources.MoveUp;
+			this.moveUp.Image = Resources.MoveUp;
 			this.moveUp.ImageTransparentColor = Color.Magenta;
 			this.moveUp.Name = "moveUp";
 			this.moveUp.Size = new Size(23, 22);
@@ -2610,7 +2356,7 @@ namespace Coefficient.Diamond
 			this.moveUp.Click += new EventHandler(this.moveUp_Click);
 
 			// moveDown
-			this.moveDown.Image = (Image)Resources.MoveDown;
+			this.moveDown.Image = Resources.MoveDown;
 			this.moveDown.ImageTransparentColor = Color.Magenta;
 			this.moveDown.Name = "moveDown";
 			this.moveDown.Size = new Size(23, 22);
@@ -2710,21 +2456,21 @@ namespace Coefficient.Diamond
 			this.contextMenuStrip.Opening += new CancelEventHandler(this.contextMenuStrip_Opening);
 
 			// addToolStripMenuItem
-			this.addToolStripMenuItem.Image = (Image)Resources.Add;
+			this.addToolStripMenuItem.Image = Resources.Add;
 			this.addToolStripMenuItem.Name = "addToolStripMenuItem";
 			this.addToolStripMenuItem.Size = new Size(164, 22);
 			this.addToolStripMenuItem.Text = "Add";
 			this.addToolStripMenuItem.Click += new EventHandler(this.addToolStripMenuItem_Click);
 
 			// deleteToolStripMenuItem
-			this.deleteToolStripMenuItem.Image = (Image)Resources.Delete;
+			this.deleteToolStripMenuItem.Image = Resources.Delete;
 			this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
 			this.deleteToolStripMenuItem.Size = new Size(164, 22);
 			this.deleteToolStripMenuItem.Text = "Delete";
 			this.deleteToolStripMenuItem.Click += new EventHandler(this.deleteToolStripMenuItem_Click);
 
 			// editToolStripMenuItem
-			this.editToolStripMenuItem.Image = (Image)Resources.Edit;
+			this.editToolStripMenuItem.Image = Resources.Edit;
 			this.editToolStripMenuItem.Name = "editToolStripMenuItem";
 			this.editToolStripMenuItem.Size = new Size(164, 22);
 			this.editToolStripMenuItem.Text = "Edit";
@@ -2735,14 +2481,14 @@ namespace Coefficient.Diamond
 			this.toolStripMenuItem1.Size = new Size(161, 6);
 
 			// moveUpToolStripMenuItem
-			this.moveUpToolStripMenuItem.Image = (Image)Resources.MoveUp;
+			this.moveUpToolStripMenuItem.Image = Resources.MoveUp;
 			this.moveUpToolStripMenuItem.Name = "moveUpToolStripMenuItem";
 			this.moveUpToolStripMenuItem.Size = new Size(164, 22);
 			this.moveUpToolStripMenuItem.Text = "Move Up";
 			this.moveUpToolStripMenuItem.Click += new EventHandler(this.moveUpToolStripMenuItem_Click);
 
 			// moveDownToolStripMenuItem
-			this.moveDownToolStripMenuItem.Image = (Image)Resources.MoveDown;
+			this.moveDownToolStripMenuItem.Image = Resources.MoveDown;
 			this.moveDownToolStripMenuItem.Name = "moveDownToolStripMenuItem";
 			this.moveDownToolStripMenuItem.Size = new Size(164, 22);
 			this.moveDownToolStripMenuItem.Text = "Move Down";
