@@ -113,14 +113,14 @@ namespace Coefficient.Diamond
 
         public void SetColorAndPreview(Color color)
         {
-            KnownColor kc = color.ToKnownColor();
-            string kcn = "";
+            KnownColor knownColor = color.ToKnownColor();
+            string namePrefix = "";
             // ToKnownColor returns 0 for colours not built from a known colour. Only named colours
             // get the wrapper, as in "Red - (RGBA: 255,0,0,255 Hex: #FF0000)".
-            if (kc != 0)
-                kcn = kc.ToString() + " - (";
+            if (knownColor != 0)
+                namePrefix = knownColor.ToString() + " - (";
 
-            preview.Text = string.Format("{5}RGBA: {0},{1},{2},{3} Hex: {4}{6}", color.R, color.G, color.B, color.A, ToHtmlHexString(color), kcn, kcn.Length > 0 ? ")" : "");
+            preview.Text = string.Format("{5}RGBA: {0},{1},{2},{3} Hex: {4}{6}", color.R, color.G, color.B, color.A, ToHtmlHexString(color), namePrefix, namePrefix.Length > 0 ? ")" : "");
 
             colorPick.Focus();
             colorPick.BackColor = color;

@@ -38,8 +38,7 @@ namespace Coefficient.Diamond
 		/// </summary>
 		public int Add(ColumnHeaderDetails value)
 		{
-			int result = List.Add(value);
-			return result;
+			return List.Add(value);
 		}
 
 		public void AddRange(ColumnHeaderDetails[] items)

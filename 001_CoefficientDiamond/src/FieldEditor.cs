@@ -17,7 +17,7 @@ namespace Coefficient.Diamond
 	public abstract class FieldValidator
 	{
 		public abstract string Validate(object propertyField, object selectedObject, object oldValue,
-			object newValue, System.Collections.IList allCllectionItems);
+			object newValue, System.Collections.IList allCollectionItems);
 	}
 
 	[ToolboxItem(false)]

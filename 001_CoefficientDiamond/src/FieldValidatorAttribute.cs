@@ -51,7 +51,7 @@ namespace Coefficient.Diamond
         /// <summary>
         /// Returns null when no validator could be created, so a null result means "no error".
         /// </summary>
-        internal String Validate(ObjectEditorItem item, object selectedObject, object requestedValue, System.Collections.IList allCllectionItems)
+        internal String Validate(ObjectEditorItem item, object selectedObject, object requestedValue, System.Collections.IList allCollectionItems)
         {
             // A new validator instance is created for every call, so validators cannot keep state
             // between validations.
@@ -60,7 +60,7 @@ namespace Coefficient.Diamond
             {
                 // Passes whichever member the item wraps, plus the value before editing, so the
                 // validator can compare the old and requested values.
-                return fieldValidator.Validate(item.IsProperty ? (MemberInfo)item.Property : (MemberInfo)item.Field, selectedObject, item.ValueBeforeEdit, requestedValue, allCllectionItems);
+                return fieldValidator.Validate(item.IsProperty ? (MemberInfo)item.Property : (MemberInfo)item.Field, selectedObject, item.ValueBeforeEdit, requestedValue, allCollectionItems);
             }
             return null;
         }

@@ -62,7 +62,7 @@ namespace Coefficient.Diamond
             this.path.Name = "path";
             this.path.Size = new System.Drawing.Size(382, 20);
             this.path.TabIndex = 1;
-            this.path.TextChanged += new System.EventHandler(this.imagePath_TextChanged);
+            this.path.TextChanged += new System.EventHandler(this.path_TextChanged);
             // 
             // open
             // 
@@ -170,35 +170,35 @@ namespace Coefficient.Diamond
         {
             if (this.attribute.IsSaveDialog)
             {
-                using (SaveFileDialog openFileDialog1 = new SaveFileDialog())
+                using (SaveFileDialog saveFileDialog = new SaveFileDialog())
                 {
-                    openFileDialog1.Title = attribute.Title;
-                    openFileDialog1.Filter = GetFilter();
-                    openFileDialog1.DefaultExt = attribute.DefaultExtension;
+                    saveFileDialog.Title = attribute.Title;
+                    saveFileDialog.Filter = GetFilter();
+                    saveFileDialog.DefaultExt = attribute.DefaultExtension;
                     // AddExtension and CheckFileExists are copied only when the attribute marks
                     // them as set. Unset options keep the dialog's own defaults.
                     if (attribute.addExtensionSet)
-                        openFileDialog1.AddExtension = attribute.AddExtension;
+                        saveFileDialog.AddExtension = attribute.AddExtension;
                     if (attribute.checkFileExistsSet)
-                        openFileDialog1.CheckFileExists = attribute.CheckFileExists;
+                        saveFileDialog.CheckFileExists = attribute.CheckFileExists;
 
                     // An empty box, or text that is no single path, such as several quoted names,
                     // leaves the dialog's default folder; otherwise it starts in the folder of the
                     // current text.
                     if (path.TextLength > 0)
-                        try { openFileDialog1.InitialDirectory = Path.GetDirectoryName(path.Text); }
+                        try { saveFileDialog.InitialDirectory = Path.GetDirectoryName(path.Text); }
                         catch (ArgumentException) { }
 
                     // Only the save dialog is pre-filled with the current name.
-                    openFileDialog1.FileName = path.Text;
-                    if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                    saveFileDialog.FileName = path.Text;
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         if (attribute.Multiselect)
                         {
-                            SetMultiFile(new List<string>(openFileDialog1.FileNames));
+                            SetMultiFile(new List<string>(saveFileDialog.FileNames));
                         }
                         else
-                            path.Text = openFileDialog1.FileName;
+                            path.Text = saveFileDialog.FileName;
 
                         path.Focus();
                     }
@@ -206,29 +206,29 @@ namespace Coefficient.Diamond
             }
             else
             {
-                using (OpenFileDialog openFileDialog1 = new OpenFileDialog())
+                using (OpenFileDialog openFileDialog = new OpenFileDialog())
                 {
-                    openFileDialog1.Title = attribute.Title;
-                    openFileDialog1.Filter = GetFilter();
-                    openFileDialog1.Multiselect = attribute.Multiselect;
-                    openFileDialog1.DefaultExt = attribute.DefaultExtension;
+                    openFileDialog.Title = attribute.Title;
+                    openFileDialog.Filter = GetFilter();
+                    openFileDialog.Multiselect = attribute.Multiselect;
+                    openFileDialog.DefaultExt = attribute.DefaultExtension;
                     if (attribute.addExtensionSet)
-                        openFileDialog1.AddExtension = attribute.AddExtension;
+                        openFileDialog.AddExtension = attribute.AddExtension;
                     if (attribute.checkFileExistsSet)
-                        openFileDialog1.CheckFileExists = attribute.CheckFileExists;
+                        openFileDialog.CheckFileExists = attribute.CheckFileExists;
 
                     if (path.TextLength > 0)
-                        try { openFileDialog1.InitialDirectory = Path.GetDirectoryName(path.Text); }
+                        try { openFileDialog.InitialDirectory = Path.GetDirectoryName(path.Text); }
                         catch (ArgumentException) { }
 
-                    if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                    if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         if (attribute.Multiselect)
                         {
-                            SetMultiFile(new List<string>(openFileDialog1.FileNames));
+                            SetMultiFile(new List<string>(openFileDialog.FileNames));
                         }
                         else
-                            path.Text = openFileDialog1.FileName;
+                            path.Text = openFileDialog.FileName;
 
                         path.Focus();
                     }
@@ -248,7 +248,7 @@ namespace Coefficient.Diamond
             return FileDialogAttribute.GetCommonFilter(this.attribute.CommonFilter);
         }
 
-        void imagePath_TextChanged(object sender, EventArgs e)
+        void path_TextChanged(object sender, EventArgs e)
         {
             // Every change, typed, dropped or chosen, goes straight to EditorValue.
             if (!dontUpdatePath)

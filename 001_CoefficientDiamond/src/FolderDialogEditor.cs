@@ -64,7 +64,7 @@ namespace Coefficient.Diamond
             this.path.Name = "path";
             this.path.Size = new System.Drawing.Size(382, 20);
             this.path.TabIndex = 1;
-            this.path.TextChanged += new System.EventHandler(this.imagePath_TextChanged);
+            this.path.TextChanged += new System.EventHandler(this.path_TextChanged);
             // 
             // open
             // 
@@ -187,7 +187,7 @@ namespace Coefficient.Diamond
             }
         }
 
-        private void imagePath_TextChanged(object sender, EventArgs e)
+        private void path_TextChanged(object sender, EventArgs e)
         {
             if (!this.dontUpdatePath)
             {

@@ -508,13 +508,13 @@ namespace Coefficient.Diamond
         {
             // The selection is copied because removing and reinserting items changes SelectedItems
             // during the loop.
-            List<ListViewItem> items2 = (from ListViewItem j in SelectedItems select j).ToList();
+            List<ListViewItem> selected = (from ListViewItem j in SelectedItems select j).ToList();
             // The lowest item moves first. Take selected items at 2 and 3. In forward order they
             // would swap with each other and end where they started. In reverse order, 3 moves to
             // 4 and then 2 moves to 3, so the block shifts down by one.
-            items2.Reverse();
+            selected.Reverse();
             this.BeginUpdate();
-            foreach (ListViewItem item in items2)
+            foreach (ListViewItem item in selected)
                 MoveItemDown(item);
             this.EndUpdate();
         }
@@ -1108,18 +1108,18 @@ namespace Coefficient.Diamond
             string valX = itemX.SubItems[column].Text;
             string valY = itemY.SubItems[column].Text;
 
-            DateTime intX, intY;
+            DateTime dateX, dateY;
 
             // Text that does not parse comes first in either order, and two such texts are equal.
-            if (!DateTime.TryParse(valX, out intX))
-                return DateTime.TryParse(valY, out intY) ? -1 : 0;
-            if (!DateTime.TryParse(valY, out intY))
+            if (!DateTime.TryParse(valX, out dateX))
+                return DateTime.TryParse(valY, out dateY) ? -1 : 0;
+            if (!DateTime.TryParse(valY, out dateY))
                 return 1;
 
             if (order == SortOrder.Ascending)
-                return intX.CompareTo(intY);
+                return dateX.CompareTo(dateY);
             else
-                return intY.CompareTo(intX);
+                return dateY.CompareTo(dateX);
         }
     }
 
@@ -1157,18 +1157,18 @@ namespace Coefficient.Diamond
 
             string valX = itemX.SubItems[column].Text;
             string valY = itemY.SubItems[column].Text;
-            double intX, intY;
+            double doubleX, doubleY;
 
             // Text that does not parse comes first in either order, and two such texts are equal.
-            if (!double.TryParse(valX, out intX))
-                return double.TryParse(valY, out intY) ? -1 : 0;
-            if (!double.TryParse(valY, out intY))
+            if (!double.TryParse(valX, out doubleX))
+                return double.TryParse(valY, out doubleY) ? -1 : 0;
+            if (!double.TryParse(valY, out doubleY))
                 return 1;
 
             if (order == SortOrder.Ascending)
-                return intX.CompareTo(intY);
+                return doubleX.CompareTo(doubleY);
             else
-                return intY.CompareTo(intX);
+                return doubleY.CompareTo(doubleX);
         }
     }
 }

@@ -37,8 +37,8 @@ namespace Coefficient.Diamond
             try
             {
                 StringWriter sw = new StringWriter();
-                XmlSerializer Serial = new XmlSerializer(toSerialize.GetType());
-                Serial.Serialize(sw, toSerialize);
+                XmlSerializer serializer = new XmlSerializer(toSerialize.GetType());
+                serializer.Serialize(sw, toSerialize);
                 return sw.ToString();
             }
             catch (Exception e)
@@ -82,8 +82,7 @@ namespace Coefficient.Diamond
         /// </summary>
         public static L LoadFromXmlString<L>(string data)
         {
-            L result = DeserializeFromXmlString<L>(data);
-            return result;
+            return DeserializeFromXmlString<L>(data);
         } 
         #endregion
     }

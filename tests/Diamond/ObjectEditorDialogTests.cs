@@ -16,7 +16,7 @@ namespace TrayScript.Tests.Diamond
 
     public class NotBob : FieldValidator
     {
-        public override string Validate(object propertyField, object selectedObject, object oldValue, object newValue, IList allCllectionItems)
+        public override string Validate(object propertyField, object selectedObject, object oldValue, object newValue, IList allCollectionItems)
         {
             return (string)newValue == "Bob" ? "Bob was " + oldValue + " before and may not be used." : null;
         }
