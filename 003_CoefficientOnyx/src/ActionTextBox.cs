@@ -8,19 +8,13 @@ namespace Coefficient.Onyx
     [DefaultEvent("Complete")]
     public class ActionTextBox : TextBox
     {
-        private EventHandler m_CompleteDelegate;
-
         [Description("This event fires when the user has entered text and hit enter.")]
-        public event EventHandler Complete
-        {
-            add { m_CompleteDelegate = (EventHandler)Delegate.Combine(m_CompleteDelegate, value); }
-            remove { m_CompleteDelegate = (EventHandler)Delegate.Remove(m_CompleteDelegate, value); }
-        }
+        public event EventHandler Complete;
         protected void OnComplete()
         {
             // Kick the event if the user has wired it.
-            if (m_CompleteDelegate != null)
-                m_CompleteDelegate(this, EventArgs.Empty);
+            if (Complete != null)
+                Complete(this, EventArgs.Empty);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)

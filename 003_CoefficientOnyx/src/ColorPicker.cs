@@ -15,13 +15,12 @@ namespace Coefficient.Onyx
         /// </summary>
         private Bitmap image = new Bitmap(16, 16);
         private IContainer components;
-        private EventHandler m_ColorChangedDelegate;
 
         public ColorPicker()
         {
             InitializeComponent();
 
-            base.Image = (Image)image;
+            base.Image = image;
             // memberColor starts as Black so this assignment differs from it, which forces
             // UpdateColor and ColorChanged to run once during construction and matches the White
             // default attribute.
@@ -31,11 +30,7 @@ namespace Coefficient.Onyx
         /// <summary>
         /// Occurs when the selected color has changed.
         /// </summary>
-        public event EventHandler ColorChanged
-        {
-            add { m_ColorChangedDelegate = (EventHandler)System.Delegate.Combine(m_ColorChangedDelegate, value); }
-            remove { m_ColorChangedDelegate = (EventHandler)System.Delegate.Remove(m_ColorChangedDelegate, value); }
-        }
+        public event EventHandler ColorChanged;
 
         /// <summary>
         /// Raises the ColorChanged event.
@@ -43,8 +38,8 @@ namespace Coefficient.Onyx
         protected virtual void OnColorChanged()
         {
             // Kick the event if the user has wired it.
-            if (m_ColorChangedDelegate != null)
-                m_ColorChangedDelegate(this, EventArgs.Empty);
+            if (ColorChanged != null)
+                ColorChanged(this, EventArgs.Empty);
         }
 
         private Color memberColor = Color.Black;
