@@ -56,8 +56,7 @@ namespace Coefficient.Onyx
         /// </summary>
         public int Add(ColumnHeaderDetails value)
         {
-            int index = List.Add(value);
-            return index;
+            return List.Add(value);
         }
         public void AddRange(ColumnHeaderDetails[] items)
         {

@@ -88,12 +88,12 @@ namespace Coefficient.Onyx
         #region Threading
         public void ThreadStart(object item)
         {
-            Action<Action<string>> item2 = (Action<Action<string>>)item;
+            Action<Action<string>> threadedCallback = (Action<Action<string>>)item;
             // A failure of the callback is kept for BusyDialog to throw on the caller's thread,
             // and the dialog closes as it does after success.
             try
             {
-                item2.Invoke(SetStatus);
+                threadedCallback.Invoke(SetStatus);
             }
             catch (Exception error)
             {

@@ -298,7 +298,7 @@ namespace Coefficient.Onyx
             {
                 // Image.FromFile keeps the file locked until the image is disposed. Copying into a
                 // new Bitmap and disposing the original releases the file.
-                Image img = Image.FromFile(path); ;
+                Image img = Image.FromFile(path);
                 if (img.Available())
                 {
                     myImage = new Bitmap(img);

@@ -114,27 +114,27 @@ namespace Coefficient.Onyx
 			base.OnPaint( e );
 
 			// draw correct image based on state
-			Image im = memberImageNormal;
+			Image image = memberImageNormal;
 
 			// Priority is disabled, then pressed, then hover. A state whose image is null falls
 			// back to ImageNormal, and with no images at all only the title is drawn.
 			if ( !Enabled && memberImageDisabled != null )
-				im = memberImageDisabled;
+				image = memberImageDisabled;
 			else if ( mouseDownOnControl && memberImageDown != null )
-				im = memberImageDown;
+				image = memberImageDown;
 			else if ( mouseOverControl && ( memberImageHover != null ) )
-				im = memberImageHover;
+				image = memberImageHover;
 			else if ( memberImageNormal != null )
-				im = memberImageNormal;
+				image = memberImageNormal;
 
-			if ( im != null )
+			if ( image != null )
 			{
 				// Unstretched images keep their own size at the top-left corner. They may be
 				// clipped or leave part of the control uncovered.
 				if ( StretchImages )
-					e.Graphics.DrawImage( im, 0, 0, ClientSize.Width, ClientSize.Height );
+					e.Graphics.DrawImage( image, 0, 0, ClientSize.Width, ClientSize.Height );
 				else
-					e.Graphics.DrawImage( im, 0, 0, im.Width, im.Height );
+					e.Graphics.DrawImage( image, 0, 0, image.Width, image.Height );
 			}
 
 			// draw string at bottom if not empty

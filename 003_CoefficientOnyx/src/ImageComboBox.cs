@@ -60,9 +60,9 @@ namespace Coefficient.Onyx
             // paint.
             if (e.Bounds.Width < 1 || e.Bounds.Height < 1 || e.Index == -1)
                 return;
-            object o;
+            object entry;
             // An index that is no longer in Items ends the draw without painting.
-            try { o = Items[e.Index]; }
+            try { entry = Items[e.Index]; }
             catch (Exception) { return; }
             Image image = null; // first all no images in entry
             string text = string.Empty;
@@ -71,18 +71,18 @@ namespace Coefficient.Onyx
 
             // Image order: the item's explicit Image first, then its ImageIndex when an ImageList
             // is set, and only then a "{n}" prefix in the text.
-            if (o is ImageComboBoxItem) // if its an item type image box spec
+            if (entry is ImageComboBoxItem) // if its an item type image box spec
             {
-                var i = (ImageComboBoxItem)o;
-                text = i.Text;
-                if (i.Image != null) // if its explicit then ok
+                var item = (ImageComboBoxItem)entry;
+                text = item.Text;
+                if (item.Image != null) // if its explicit then ok
                 {
-                    image = i.Image;
+                    image = item.Image;
                 }
-                else if (memberImageList != null && i.ImageIndex > -1) // index not null
+                else if (memberImageList != null && item.ImageIndex > -1) // index not null
                 {
                     // then use it
-                    imageIndex = i.ImageIndex;
+                    imageIndex = item.ImageIndex;
                     // An explicit index turns off the "{n}" prefix parsing. ImageIndex starts at
                     // 0, so an item built from text alone shows image 0 when an ImageList is set.
                     imageIndexExplicit = true;
@@ -91,7 +91,7 @@ namespace Coefficient.Onyx
             else
             {
                 // jus do tostring
-                text = o.ToString();
+                text = entry.ToString();
                 if (text == null) text = string.Empty;
             }
             if (image == null && memberImageList != null)
@@ -103,13 +103,13 @@ namespace Coefficient.Onyx
                     // text, and the entry gets no image.
                     if (text.Length > 2 && text.StartsWith("{")) // here we check syntax
                     {
-                        var sindex = text.Substring(1).Upto("}");
+                        var indexText = text.Substring(1).Upto("}");
                         try
                         {
                             // The +2 skips the opening brace and the closing brace; if the cut
                             // runs past the end, it throws and the text is left whole.
-                            text = text.Substring(sindex.Length + 2);
-                            imageIndex = int.Parse(sindex); // make index override
+                            text = text.Substring(indexText.Length + 2);
+                            imageIndex = int.Parse(indexText); // make index override
                         }
                         catch { }
                     }
@@ -209,11 +209,11 @@ namespace Coefficient.Onyx
             // Locators are compared by reference (object ==): a boxed number matches only the same
             // boxed instance. The first match wins, plain entries are skipped, and no match gives
             // null.
-            foreach (var itema in Items)
+            foreach (var entry in Items)
             {
-                if(itema is ImageComboBoxItem)
+                if(entry is ImageComboBoxItem)
                 {
-                    var item = (ImageComboBoxItem)itema;
+                    var item = (ImageComboBoxItem)entry;
                     if (item.Locator == locator)
                     {
                         return item;
@@ -228,11 +228,11 @@ namespace Coefficient.Onyx
             // i counts every entry, plain ones too, so it stays equal to the entry's position in
             // Items for SelectedIndex.
             int i = 0;
-            foreach (var itema in Items)
+            foreach (var entry in Items)
             {
-                if (itema is ImageComboBoxItem)
+                if (entry is ImageComboBoxItem)
                 {
-                    var item = (ImageComboBoxItem)itema;
+                    var item = (ImageComboBoxItem)entry;
                     if (item.Locator == locator)
                     {
                         // If selecting fails, the error is ignored and the item is still returned.

@@ -632,11 +632,11 @@ namespace Coefficient.Onyx
 
 					mouseInDeadSpace = false;
 
-					ListBoxExMouseEventArgs e2 = new ListBoxExMouseEventArgs(new Point(e.X, (e.Y - itemBounds.Y)), item);
-					item.Renderer.OnMouseMove(e2);
+					ListBoxExMouseEventArgs moveArgs = new ListBoxExMouseEventArgs(new Point(e.X, (e.Y - itemBounds.Y)), item);
+					item.Renderer.OnMouseMove(moveArgs);
 					lastItemMouseOver = index;
 
-					if (e2.RepaintItem)
+					if (moveArgs.RepaintItem)
 					{
 						InvalidateItem(index);
 					}

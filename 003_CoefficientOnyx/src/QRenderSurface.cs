@@ -91,10 +91,10 @@ namespace Coefficient.Onyx
 		public void RenderSection( Graphics graphics, Rectangle area )
 		{
 			// loop through controls in collection order
-			foreach ( QRenderControl cont in memberQRenderControls )
+			foreach ( QRenderControl control in memberQRenderControls )
 			{
 				// see if area intersects with control
-				if ( area.IntersectsWith( cont.Rectangle ) )
+				if ( area.IntersectsWith( control.Rectangle ) )
 				{
 					// reset clip
 					graphics.ResetClip();
@@ -102,11 +102,11 @@ namespace Coefficient.Onyx
 					// set clip; the graphics keeps its own copy, so the region is released here
 					using ( Region clipRegion = new Region( area ) )
 					{
-						clipRegion.Intersect( cont.Rectangle );
+						clipRegion.Intersect( control.Rectangle );
 						graphics.Clip = clipRegion;
 
 						// draw control
-						cont.Render( graphics );
+						control.Render( graphics );
 					}
 				}
 			}

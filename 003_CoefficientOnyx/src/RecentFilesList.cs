@@ -328,21 +328,21 @@ namespace Coefficient.Onyx
         {
             if (sender.Available())
             {
-                var s = sender.GetTag() as string;
+                var recentFile = sender.GetTag() as string;
 
-                if (s.Available())
+                if (recentFile.Available())
                 {
-                    var mesg = Paths.CheckFile(s);
+                    var checkResult = Paths.CheckFile(recentFile);
 
                     if (AutoHandleInvalidItems)
                     {
-                        if (mesg == CheckFileResult.ReadOnly ||
-                            mesg == CheckFileResult.OK)
+                        if (checkResult == CheckFileResult.ReadOnly ||
+                            checkResult == CheckFileResult.OK)
                         {
                             // Opening a valid file moves it to the top of the list before the open
                             // event is raised.
-                            AddRecentItem(s);
-                            OnOpenRecentFile(s);
+                            AddRecentItem(recentFile);
+                            OnOpenRecentFile(recentFile);
                         }
                         else
                         {
@@ -350,20 +350,20 @@ namespace Coefficient.Onyx
                             // own line between blank lines.
                             if (MessageBoxes.AskYesNoQuestion("Invalid Recent File",
                                 "The selected recent file:{1}{1}'{0}'{1}{1}could not be accessed at this time. Would you like to remove it from the list?",
-                                s, Environment.NewLine))
+                                recentFile, Environment.NewLine))
                             {
-                                RemoveRecentItem(s);
+                                RemoveRecentItem(recentFile);
                             }
 
                             // The invalid-file event fires whether or not the user chose to remove
                             // the entry.
-                            OnInvalidRecentFile(s);
+                            OnInvalidRecentFile(recentFile);
                         }
                     }
                     else
                     {
-                        AddRecentItem(s);
-                        OnOpenRecentFile(s);
+                        AddRecentItem(recentFile);
+                        OnOpenRecentFile(recentFile);
                     }
                 }
             }
@@ -397,15 +397,13 @@ namespace Coefficient.Onyx
             else
             {
                 if (Items.Count > Capacity)
-                    Items.RemoveRange(Convert.ToInt32(Capacity), Items.Count - Convert.ToInt32(Capacity));
+                    Items.RemoveRange(Capacity, Items.Count - Capacity);
             }
         }
 
         private void ReCreateList()
         {
-            SerializableList<string> list = new SerializableList<string>();
-
-            memberItems = list;
+            memberItems = new SerializableList<string>();
         }
 
         /// <summary>
@@ -491,11 +489,11 @@ namespace Coefficient.Onyx
             string appSettingsPath = Paths.EnsureAppDataPath(productFolder);
 
             // Recent file full path and file name
-            string RecentFileTextPath = System.IO.Path.Combine(appSettingsPath, fileName);
+            string recentFileTextPath = System.IO.Path.Combine(appSettingsPath, fileName);
 
             // The loaded list replaces the current one and is then trimmed to Capacity and pushed
             // to the menu.
-            memberItems = SerializableList<String>.TryLoad<SerializableList<String>>(RecentFileTextPath);
+            memberItems = SerializableList<String>.TryLoad<SerializableList<String>>(recentFileTextPath);
 
             ValidateCapacity();
             PushToToolMenu();
@@ -510,11 +508,11 @@ namespace Coefficient.Onyx
             string appSettingsPath = Paths.EnsureAppDataPath(productFolder);
 
             // Recent file full path and file name
-            string RecentFileTextPath = System.IO.Path.Combine(appSettingsPath, fileName);
+            string recentFileTextPath = System.IO.Path.Combine(appSettingsPath, fileName);
 
             // No check is made on the folder or file name here; the property-based callers check
             // them before calling.
-            memberItems.Save(RecentFileTextPath);
+            memberItems.Save(recentFileTextPath);
         }
 
         public IEnumerator<string> GetEnumerator()

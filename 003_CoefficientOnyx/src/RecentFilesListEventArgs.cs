@@ -30,19 +30,19 @@ namespace Coefficient.Onyx
     /// </summary>
     public class RecentFilesListInvalidRecentFileEventArgs : EventArgs
     {
-        private string memberArgumentNameCamelCase;
+        private string memberRecentFilePath;
         public RecentFilesListInvalidRecentFileEventArgs( string recentFilePath)
         {
-            // ArgumentNameCamelCase returns the recent file path that was passed here.
-            memberArgumentNameCamelCase = recentFilePath;
+            // RecentFilePath returns the recent file path that was passed here.
+            memberRecentFilePath = recentFilePath;
         }
 
         /// <summary>
         /// gets the invalid file path
         /// </summary>
-        public string ArgumentNameCamelCase
+        public string RecentFilePath
         {
-            get { return memberArgumentNameCamelCase; }
+            get { return memberRecentFilePath; }
         }
     }
 }

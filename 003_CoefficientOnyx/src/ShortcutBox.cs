@@ -292,17 +292,17 @@ namespace Coefficient.Onyx
 			string[] keyStrings = keys.Split('+');
 			if (keyStrings.Available() == true && keyStrings.Length > 0)
 			{
-				string idk;
+				string keyName;
 				foreach (string keyString in keyStrings)
 				{
-					idk = keyString.Trim();
-					if (humanFrom.ContainsKey(idk))
+					keyName = keyString.Trim();
+					if (humanFrom.ContainsKey(keyName))
 					{
-						result = result | humanFrom[idk];
+						result = result | humanFrom[keyName];
 					}
 					else
 					{
-						result = result | (Keys)Enum.Parse(typeof(Keys), idk);
+						result = result | (Keys)Enum.Parse(typeof(Keys), keyName);
 					}
 				}
 			}

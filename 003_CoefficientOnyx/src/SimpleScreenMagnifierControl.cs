@@ -56,7 +56,7 @@ namespace Coefficient.Onyx
         {
             get
             {
-                return (float)memberZoomFactor;
+                return memberZoomFactor;
             }
             set
             {
@@ -145,8 +145,8 @@ namespace Coefficient.Onyx
             int height = ClientSize.Height;
             // For example, a 200x100 client at zoom 4 captures a 50x25 screen area. With the hot
             // spot at (500,300), that area starts at (475,288).
-            float captureWidth = width / (float)memberZoomFactor;
-            float captureHeight = height / (float)memberZoomFactor;
+            float captureWidth = width / memberZoomFactor;
+            float captureHeight = height / memberZoomFactor;
             // The cast applies before the division, so half the capture size is rounded down as an
             // integer.
             int x = memberScreenHotSpot.X - (int)captureWidth / 2;

@@ -512,12 +512,12 @@ namespace Coefficient.Onyx
 				String txt = selected.RelatedPage.Text ?? "";
 				// The selected tab is drawn before the hovered one, so the hover can paint over
 				// it.
-				var rect1 = selected.Rectangle;
-				rect1.X -= 1;
+				var selectedArea = selected.Rectangle;
+				selectedArea.X -= 1;
 				// Widened one pixel to the left so the tab covers the strip's border at x=1. The
 				// right edge stays put.
-				rect1.Width += 1;
-				RenderTab(e.Graphics, rect1, true, txt);
+				selectedArea.Width += 1;
+				RenderTab(e.Graphics, selectedArea, true, txt);
 			}
 
 			// Hovered tab
@@ -631,9 +631,9 @@ namespace Coefficient.Onyx
 		{
 			using (SolidBrush solidText = new SolidBrush(ForeColor))
 			{
-				using (SolidBrush redFill = new SolidBrush(memberSelectedTabHighlight))
+				using (SolidBrush highlightFill = new SolidBrush(memberSelectedTabHighlight))
 				{
-					using (SolidBrush darkFill = new SolidBrush(memberSelectedTabBackColor))
+					using (SolidBrush backFill = new SolidBrush(memberSelectedTabBackColor))
 					{
 						using (Pen clrBorder = new Pen(memberBorderColor))
 						{
@@ -649,7 +649,7 @@ namespace Coefficient.Onyx
 							// Rough this out
 							if (renderBack)
 							{
-								graphics.FillRectangle(darkFill, area);
+								graphics.FillRectangle(backFill, area);
 
 								// And some text
 								var fmt = StringFormat.GenericDefault;
@@ -676,12 +676,12 @@ namespace Coefficient.Onyx
 							new Point(textArea.X + 3, textArea.Bottom),
 							new Point(textArea.X + 3, textArea.Y)
 							};
-							using (GraphicsPath pth = new GraphicsPath())
+							using (GraphicsPath path = new GraphicsPath())
 							{
 								// The marker on the tab's left edge is filled with the highlight
 								// colour.
-								pth.AddPolygon(buttonTriangle);
-								graphics.FillPath(redFill, pth);
+								path.AddPolygon(buttonTriangle);
+								graphics.FillPath(highlightFill, path);
 							}
 						}
 					}

@@ -83,12 +83,12 @@ namespace Coefficient.Onyx
             if(Parent.Available() && Parent is VerticalTabControl)
             {
                 VerticalTabControl myParent = Parent as VerticalTabControl;
-                Rectangle Shape = myParent.innerPanel.ClientRectangle;
+                Rectangle shape = myParent.innerPanel.ClientRectangle;
                 // ClientRectangle always starts at 0,0, so the panel's Location is copied in to
                 // get coordinates within the parent. For example, a panel at (10,20) sized 300x200
                 // gives page bounds (11,21,298,198).
-                Shape.Location = myParent.innerPanel.Location;
-                SetBounds(Shape.X + 1, Shape.Y + 1, Shape.Width - 2, Shape.Height - 2);
+                shape.Location = myParent.innerPanel.Location;
+                SetBounds(shape.X + 1, shape.Y + 1, shape.Width - 2, shape.Height - 2);
             }
         }
         #endregion

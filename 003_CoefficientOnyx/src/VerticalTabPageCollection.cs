@@ -70,9 +70,7 @@ namespace Coefficient.Onyx
 		/// <returns>The index of which the <see cref="VerticalTabPage"/> was added to.</returns>
 		public int Add(VerticalTabPage value)
 		{
-			int index = this.List.Add(value);
-
-			return index;
+			return this.List.Add(value);
 		}
 
 		/// <summary>

@@ -27,40 +27,40 @@ namespace Coefficient.Onyx
         {
             var page = Control as VerticalTabPage;
             var host = (IDesignerHost)GetService(typeof(IDesignerHost));
-            var chser = (IComponentChangeService)GetService(typeof(IComponentChangeService));
+            var changeService = (IComponentChangeService)GetService(typeof(IComponentChangeService));
             // One transaction groups the whole removal, so a single undo brings the page back.
-            var st = host.CreateTransaction("Remove Tab Page");
+            var transaction = host.CreateTransaction("Remove Tab Page");
             if (page.Parent is VerticalTabControl)
             {
                 var parent = page.Parent as VerticalTabControl;
                 // The Changing/Changed calls wrap both removals so the designer records the
                 // parent's new page list.
-                chser.OnComponentChanging(parent, null);
+                changeService.OnComponentChanging(parent, null);
                 parent.Pages.Remove(page);
                 // The page is held in both Pages and Controls, so it is removed from each.
                 parent.Controls.Remove(page);
-                chser.OnComponentChanged(parent, null, null, null);
+                changeService.OnComponentChanged(parent, null, null, null);
                 // Destroyed after the removals, so it also leaves the design container.
                 host.DestroyComponent(page);
             }
             else
             {
                 // A page without a VerticalTabControl parent is only disposed.
-                chser.OnComponentChanging(page, null);
+                changeService.OnComponentChanging(page, null);
                 page.Dispose();
-                chser.OnComponentChanged(page, null, null, null);
+                changeService.OnComponentChanged(page, null, null, null);
             }
-            st.Commit();
+            transaction.Commit();
         }
 
         // clear the glyphs out
         public override GlyphCollection GetGlyphs(GlyphSelectionType selectionType)
         {
-            var dd = base.GetGlyphs(selectionType);
+            var glyphs = base.GetGlyphs(selectionType);
             // Returning an empty set hides the page's grab handles and selection glyphs in the
             // designer.
-            dd.Clear();
-            return dd;
+            glyphs.Clear();
+            return glyphs;
         }
     }
 }

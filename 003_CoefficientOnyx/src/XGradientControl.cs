@@ -14,12 +14,12 @@ namespace Coefficient.Onyx
         {
             base.Render(graphics, area);
             // A brush needs two different points, and a blend runs from position 0 to 1.
-            var br = new LinearGradientBrush(new Point(0, 0), new Point(10, 10), Color.Black, Color.White);
-            ColorBlend cb = new ColorBlend(3);
-            cb.Colors = new[] { Color.Black, Color.Gray, Color.White };
-            cb.Positions = new[] { 0f, 0.5f, 1f };
-            br.InterpolationColors = cb;
-            br.Dispose();
+            var brush = new LinearGradientBrush(new Point(0, 0), new Point(10, 10), Color.Black, Color.White);
+            ColorBlend blend = new ColorBlend(3);
+            blend.Colors = new[] { Color.Black, Color.Gray, Color.White };
+            blend.Positions = new[] { 0f, 0.5f, 1f };
+            brush.InterpolationColors = blend;
+            brush.Dispose();
         }
     }
 }

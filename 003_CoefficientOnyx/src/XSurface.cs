@@ -162,11 +162,11 @@ namespace Coefficient.Onyx
         {
             // Converts to control-local coordinates: client X 60 with Offset.X 100 and a control
             // at X 150 gives 10.
-            int offesttedX = e.X + this.memberOffset.X - controlLocation.X;
-            int offesttedY = e.Y + this.memberOffset.Y - controlLocation.Y;
+            int offsetX = e.X + this.memberOffset.X - controlLocation.X;
+            int offsetY = e.Y + this.memberOffset.Y - controlLocation.Y;
 
             return new MouseEventArgs(e.Button, e.Clicks,
-                                      offesttedX, offesttedY, e.Delta);
+                                      offsetX, offsetY, e.Delta);
                 
         }
 
@@ -311,13 +311,13 @@ namespace Coefficient.Onyx
 
             // Every entry is tested and the last match wins, so later entries in the collection
             // count as uppermost. Click-through controls are never returned.
-            foreach (XControl e in this.XControls)
+            foreach (XControl control in this.XControls)
             {
-                if (!e.memberClickThrough)
+                if (!control.memberClickThrough)
                 {
-                    if (e.Rectangle.Contains(location))
+                    if (control.Rectangle.Contains(location))
                     {
-                        foundControl = e;
+                        foundControl = control;
                     }
                 }
             }

@@ -130,7 +130,7 @@ namespace TrayScript.Tests.Onyx
                 var opened = new List<string>();
                 var invalid = new List<string>();
                 recent.OpenRecentFile += (sender, e) => opened.Add(e.RecentFilePath);
-                recent.InvalidRecentFile += (sender, e) => invalid.Add(e.ArgumentNameCamelCase);
+                recent.InvalidRecentFile += (sender, e) => invalid.Add(e.RecentFilePath);
 
                 recent.AddRecentItem(present);
                 recent.AddRecentItem(missing);
