@@ -255,16 +255,16 @@ namespace TrayScript
         scriptItems.SelectedCollection = null;
         return;
       }
-      Category c = e.Items[0].Tag as Category;
-      scriptItems.SelectedCollection = c.ScriptItems;
+      Category category = e.Items[0].Tag as Category;
+      scriptItems.SelectedCollection = category.ScriptItems;
     }
 
     private void categories_ObjectUpdated(object sender, ObjectCollectionEditorControlObjectUpdatedEventArgs e)
     {
-      Category c = e.EditedObject as Category;
+      Category category = e.EditedObject as Category;
       // The Icon enum's integer value indexes categoryImages, assigned on load, so the enum order
       // must match that image list.
-      e.ListViewItem.ImageIndex = (int)c.Icon;
+      e.ListViewItem.ImageIndex = (int)category.Icon;
     }
 
     private void tokens_Click(object sender, EventArgs e)

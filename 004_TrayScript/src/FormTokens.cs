@@ -108,7 +108,7 @@ namespace TrayScript
 			this.Name = "FormTokens";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Edit Tokens";
-			this.Load += new System.EventHandler(this.FormConfigure_Load);
+			this.Load += new System.EventHandler(this.FormTokens_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -120,7 +120,7 @@ namespace TrayScript
 			this.Icon = Program.ApplicationIcon;
 		}
 
-		private void FormConfigure_Load(object sender, EventArgs e)
+		private void FormTokens_Load(object sender, EventArgs e)
 		{
 			this.tokens.SelectedCollection = Program.ScriptsFile.Tokens;
 			// Clears any accept button so pressing Enter stays with the token editor rather than

@@ -24,7 +24,7 @@ namespace TrayScript
         {
             get
             {
-                // applicationIcon is never assigned in the code shown, so each call reads the
+                // applicationIcon is never assigned, so each call reads the
                 // embedded icon again.
                 if (applicationIcon != null)
                     return applicationIcon;

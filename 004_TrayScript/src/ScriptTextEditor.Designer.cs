@@ -115,7 +115,7 @@ namespace TrayScript
             this.dateDashedToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.dateDashedToolStripMenuItem.Tag = "{{year}}-{{month}}-{{day}}";
             this.dateDashedToolStripMenuItem.Text = "Date Dashed";
-            this.dateDashedToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.dateDashedToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // dateUnderscoredToolStripMenuItem
             // 
@@ -123,7 +123,7 @@ namespace TrayScript
             this.dateUnderscoredToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.dateUnderscoredToolStripMenuItem.Tag = "{{year}}_{{month}}_{{day}}";
             this.dateUnderscoredToolStripMenuItem.Text = "Date Underscored";
-            this.dateUnderscoredToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.dateUnderscoredToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // timeDashedToolStripMenuItem
             // 
@@ -131,7 +131,7 @@ namespace TrayScript
             this.timeDashedToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.timeDashedToolStripMenuItem.Tag = "{{hour}}-{{minute}}";
             this.timeDashedToolStripMenuItem.Text = "Time Dashed";
-            this.timeDashedToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.timeDashedToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // timeUnderscoredToolStripMenuItem
             // 
@@ -139,7 +139,7 @@ namespace TrayScript
             this.timeUnderscoredToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.timeUnderscoredToolStripMenuItem.Tag = "{{hour}}_{{minute}}";
             this.timeUnderscoredToolStripMenuItem.Text = "Time Underscored";
-            this.timeUnderscoredToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.timeUnderscoredToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // toolStripMenuItem1
             // 
@@ -152,7 +152,7 @@ namespace TrayScript
             this.usernameToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.usernameToolStripMenuItem.Tag = "{{username}}";
             this.usernameToolStripMenuItem.Text = "Username";
-            this.usernameToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.usernameToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // machineNameToolStripMenuItem
             // 
@@ -160,7 +160,7 @@ namespace TrayScript
             this.machineNameToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.machineNameToolStripMenuItem.Tag = "{{machine}}";
             this.machineNameToolStripMenuItem.Text = "Machine Name";
-            this.machineNameToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.machineNameToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // userTokens
             // 
@@ -190,7 +190,7 @@ namespace TrayScript
             this.winRARBackupToExternalDriveToolStripMenuItem.Tag = "{{winrar}} a \"Z:\\Backup\\MyBackup_{{year}}-{{month}}-{{day}}.rar\" \"C:\\MyFolderToBackup" +
                 "\"";
             this.winRARBackupToExternalDriveToolStripMenuItem.Text = "WinRAR Backup To External Drive";
-            this.winRARBackupToExternalDriveToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.winRARBackupToExternalDriveToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // insertPickedFile
             // 
@@ -211,7 +211,7 @@ namespace TrayScript
             this.traceRouteToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
             this.traceRouteToolStripMenuItem.Tag = "tracert google.com";
             this.traceRouteToolStripMenuItem.Text = "Trace Route";
-            this.traceRouteToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.traceRouteToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // iPConfigToolStripMenuItem
             // 
@@ -219,7 +219,7 @@ namespace TrayScript
             this.iPConfigToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
             this.iPConfigToolStripMenuItem.Tag = "ipconfig /all";
             this.iPConfigToolStripMenuItem.Text = "IP Config";
-            this.iPConfigToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.iPConfigToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // listVariablesToolStripMenuItem
             // 
@@ -227,7 +227,7 @@ namespace TrayScript
             this.listVariablesToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
             this.listVariablesToolStripMenuItem.Tag = "set";
             this.listVariablesToolStripMenuItem.Text = "List Variables";
-            this.listVariablesToolStripMenuItem.Click += new System.EventHandler(this.dateDashedToolStripMenuItem_Click);
+            this.listVariablesToolStripMenuItem.Click += new System.EventHandler(this.insertTag_Click);
             // 
             // ScriptTextEditor
             // 

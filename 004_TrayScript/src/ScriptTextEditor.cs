@@ -33,15 +33,15 @@ namespace TrayScript
             // set up the user tokens menu items
             foreach (Token token in Program.ScriptsFile.Tokens)
             {
-                ToolStripMenuItem tsmi = new ToolStripMenuItem();
-                tsmi.Text = token.Name;
+                ToolStripMenuItem tokenItem = new ToolStripMenuItem();
+                tokenItem.Text = token.Name;
                 // Wraps the name in the same double-brace form the system tokens use, e.g. a token
                 // "backup" becomes "{{backup}}".
-                tsmi.Tag = "{{" + token.Name + "}}";
+                tokenItem.Tag = "{{" + token.Name + "}}";
                 // Every token and template item shares this handler, which inserts the item's Tag,
                 // so Tag must hold the exact text to insert.
-                tsmi.Click += new EventHandler(dateDashedToolStripMenuItem_Click);
-                userTokens.DropDownItems.Add(tsmi);
+                tokenItem.Click += new EventHandler(insertTag_Click);
+                userTokens.DropDownItems.Add(tokenItem);
             }
 
             init = false;
@@ -52,12 +52,12 @@ namespace TrayScript
             EditorValue = scriptText.Text;
         }
 
-        private void dateDashedToolStripMenuItem_Click(object sender, EventArgs e)
+        private void insertTag_Click(object sender, EventArgs e)
         {
-            String selectedText = (sender as ToolStripMenuItem).Tag as string;
+            String tagText = (sender as ToolStripMenuItem).Tag as string;
             // Replaces any selection, or inserts at the caret, and raises TextChanged so
             // EditorValue follows.
-            scriptText.SelectedText = selectedText;
+            scriptText.SelectedText = tagText;
         }
 
         private void insertPickedFile_Click(object sender, EventArgs e)

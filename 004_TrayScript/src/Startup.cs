@@ -134,17 +134,17 @@ namespace TrayScript
             foreach (Category category in Program.ScriptsFile.Categories)
             {
                 // category.Icon indexes categoryImages, so it must lie in 0 to 91.
-                ToolStripMenuItem cMenuItem = new ToolStripMenuItem(category.Name, Forms.StartupForm.categoryImages.Images[(int)category.Icon]);
-                contextMenu.Items.Insert(i, cMenuItem);
+                ToolStripMenuItem categoryMenuItem = new ToolStripMenuItem(category.Name, Forms.StartupForm.categoryImages.Images[(int)category.Icon]);
+                contextMenu.Items.Insert(i, categoryMenuItem);
 
                 foreach (ScriptItem scriptItem in category.ScriptItems)
                 {
-                    ToolStripMenuItem sMenuItem = new ToolStripMenuItem(scriptItem.Name, Forms.StartupForm.scrollRun.Image);
+                    ToolStripMenuItem scriptMenuItem = new ToolStripMenuItem(scriptItem.Name, Forms.StartupForm.scrollRun.Image);
                     // Copies the loop variable; under C# 4 a foreach variable is shared by all
                     // iterations, so every handler would otherwise run the last script.
                     ScriptItem thisItem = scriptItem; EventHandler handler = delegate { thisItem.Execute(); };
-                    sMenuItem.Click += handler;
-                    cMenuItem.DropDownItems.Add(sMenuItem);
+                    scriptMenuItem.Click += handler;
+                    categoryMenuItem.DropDownItems.Add(scriptMenuItem);
                 }
                 ++i;
             }

@@ -101,7 +101,7 @@ namespace TrayScript.Tests.TrayScript
                 using (var tokensForm = new FormTokens())
                 {
                     var tokens = TrayProgram.Field<ObjectCollectionEditorControl>(tokensForm, "tokens");
-                    Handle(tokensForm, "FormConfigure_Load");
+                    Handle(tokensForm, "FormTokens_Load");
                     ListView list = ListOf(tokens);
 
                     using (ModalDriver.WhenShown("FormObjectEditor", form =>
