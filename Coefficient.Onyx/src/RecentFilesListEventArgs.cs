@@ -33,7 +33,6 @@ namespace Coefficient.Onyx
         private string memberRecentFilePath;
         public RecentFilesListInvalidRecentFileEventArgs( string recentFilePath)
         {
-            // RecentFilePath returns the recent file path that was passed here.
             memberRecentFilePath = recentFilePath;
         }
 
